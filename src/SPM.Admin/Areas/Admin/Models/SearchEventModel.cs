@@ -1,0 +1,6 @@
+namespace SPM.Web.Areas.Admin.Models
+{
+    public class SearchEventModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace SPM.Web.Models
+{
+	public class AddModel
+	{
+	    public int id { get; set; }
+		[Required]
+		public string typeUser { get; set; }
+	}
+}

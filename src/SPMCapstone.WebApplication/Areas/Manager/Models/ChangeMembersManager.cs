@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+using System.Web;
+using SPM.Web.Areas.Admin.Models;
+
+namespace SPM.Web.Areas.Manager.Models
+{
+    public class ChangeMembersManager : ChangeMembers
+    {
+    }
+}
