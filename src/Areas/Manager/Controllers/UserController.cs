@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Text;
 using SPM.Web.Areas.Manager.Models;
 using SPM.Web.Areas.CustomAuthorize;
-using SPM.Web.Areas.Admin.Models;
 
 namespace SPM.Web.Areas.Manager.Controllers
 {

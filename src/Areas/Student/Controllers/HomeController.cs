@@ -8,7 +8,6 @@ using SPM.Web.Areas.CustomAuthorize;
 using SPM.Web.Models;
 using SPM.Web.Controllers;
 using System.Web.Security;
-using SPM.Web.Models.ViewModels;
 
 namespace SPM.Web.Areas.Student.Controllers
 {

@@ -29,6 +29,12 @@ namespace SPM.Web.Areas.Admin.Controllers
         {
             return View();
         }
+
+        // GET: Admin/General/CantEditStatusProject
+        public ActionResult CantEditStatusProject()
+        {
+            return View();
+        }
         
     }
 }

@@ -1,7 +1,6 @@
 using SPM.DAOs.IManager;
 using SPM.DAOs.Manager;
 using SPM.Entities;
-using SPM.Web.Areas.Admin.Models;
 using SPM.Web.Areas.Faculty.Models;
 using SPM.Web.Controllers;
 using System;

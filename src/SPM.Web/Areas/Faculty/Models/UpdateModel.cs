@@ -23,5 +23,11 @@ namespace SPM.Web.Areas.Faculty.Models
         [Display(Name = "Phone number")]
         [MaxLength(50, ErrorMessage = "Cannot be longer than 50 characters")]
         public string phoneNumber { get; set; }
+
+        [Required(ErrorMessage = "Required")]
+        public string programName { get; set; }
+
+        [Required(ErrorMessage = "Required")]
+        public string departmentName { get; set; }
     }
 }

@@ -24,6 +24,12 @@ namespace SPM.Web.Areas.Manager.Models
         [MaxLength(50, ErrorMessage = "Cannot be longer than 50 characters")]
         [Display(Name = "Phone number")]
         public string phoneNumber { set; get; }
+
+        [Required(ErrorMessage = "Required")]
+        public string programName { set; get; }
+
+        [Required(ErrorMessage = "Required")]
+        public string departmentName { set; get; }
     }
     public class _UserDetailModel : SPM.Web.Areas.Student.Models.UserDetailModel
     {

@@ -5,13 +5,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Mvc;
 using SPM.Web.Controllers;
-using SPM.DAOs.Connection;
 using SPM.Entities;
 using SPM.Web.Areas.Admin.Models;
 using SPM.DAOs.IManager;
 using SPM.DAOs.Manager;
 using SPM.Web.Areas.Manager.Models;
-using SPM.Entities.Constant;
 using SPM.Web.Areas.CustomAuthorize;
 
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SPM.Web.MvcApplication" Language="C#" %>

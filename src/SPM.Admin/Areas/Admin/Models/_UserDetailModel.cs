@@ -1,0 +1,9 @@
+using System.Web;
+using SPM.Web.Areas.Student.Models;
+
+namespace SPM.Web.Areas.Admin.Models
+{
+    public class _UserDetailModel : UserDetailModel
+    {
+    }
+}

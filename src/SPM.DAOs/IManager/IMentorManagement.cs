@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using SPM.Entities;
+
+namespace SPM.DAOs.IManager
+{
+    public interface IMentorManagement
+    {
+        void Add(MENTOR mentor);
+    }
+}
