@@ -282,7 +282,7 @@ String from = "account@mail.example";
                     }
                     else
                     {
-                        return RedirectToAction("Index", "Milestone", new { message = "Faculty" });
+                        return RedirectToAction("Index", "Milestone", new { area = "Faculty", message = "Faculty" });
                     }
                 }
                 // LOGIN AS STUDENT
@@ -296,7 +296,7 @@ String from = "account@mail.example";
                     }
                     else
                     {
-                        return RedirectToAction("Index", "Milestone", new { message = "Student" });
+                        return RedirectToAction("Index", "Milestone", new { area = "Student", message = "Student" });
                     }
                 }
                 else

@@ -362,7 +362,7 @@ namespace SPM.Entities
             return (ISingleResult<SP_CHECK_PERMISSION_FOR_REPORTResult>)result.ReturnValue;
         }
 
-        [Function(Name = "SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET")]
+        [Function(Name = "SP_GET_ALL_PROJECT_PENDING_SAME_PROGRAM_AS_MANAGER_NO_MENTOR")]
         public ISingleResult<SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YETResult> SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET(int programId)
         {
             IExecuteResult result = this.ExecuteMethodCall(this, (MethodInfo)MethodInfo.GetCurrentMethod(), programId);

@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Starts SPM.Web on a fresh database (start.sh), loads the tests' rows and runs the tests against the site.
+set -euo pipefail
+cd "$(dirname "$0")"
+if mariadb-admin ping >/dev/null 2>&1; then mariadb -e "DROP DATABASE IF EXISTS spm"; fi
+bash start.sh
+mariadb spm < tests/seed.sql
+dotnet test tests/SPM.Web.Tests/SPM.Web.Tests.csproj -nologo
