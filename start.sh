@@ -11,8 +11,9 @@ mkdir -p "$RUN"
 
 need=()
 for p in mono-complete:/usr/bin/mono mono-fastcgi-server4:/usr/bin/fastcgi-mono-server4 nginx:/usr/sbin/nginx \
-         mariadb-server:/usr/sbin/mariadbd; do
-  [ -x "${p#*:}" ] || need+=("${p%%:*}")
+         mariadb-server:/usr/sbin/mariadbd python3-aiosmtpd:/usr/lib/python3/dist-packages/aiosmtpd \
+         ca-certificates:/usr/sbin/update-ca-certificates openssl:/usr/bin/openssl; do
+  [ -e "${p#*:}" ] || need+=("${p%%:*}")
 done
 if [ ${#need[@]} -gt 0 ]; then
   export DEBIAN_FRONTEND=noninteractive
@@ -34,6 +35,18 @@ mariadb spm < db/procedures.sql
 
 # folders the code writes to
 mkdir -p src/Upload_File src/UploadedExcelDocuments
+
+# SMTP stand-in (stubs/smtp/): its self-signed certificate (for 127.0.0.1) trusted system-wide and by Mono
+[ -f "$RUN/smtp.crt" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=127.0.0.1 \
+  -addext subjectAltName=IP:127.0.0.1 -keyout "$RUN/smtp.key" -out "$RUN/smtp.crt" 2>/dev/null
+if ! cmp -s "$RUN/smtp.crt" /usr/local/share/ca-certificates/spm-smtp.crt; then
+  cp "$RUN/smtp.crt" /usr/local/share/ca-certificates/spm-smtp.crt
+  update-ca-certificates >/dev/null 2>&1
+  cert-sync --quiet /etc/ssl/certs/ca-certificates.crt >/dev/null
+fi
+[ -f "$RUN/smtp.pid" ] && kill "$(cat "$RUN/smtp.pid")" 2>/dev/null && sleep 1 || true
+nohup /usr/bin/python3 stubs/smtp/smtp.py 127.0.0.1 587 "$RUN/smtp.crt" "$RUN/smtp.key" "$RUN/mail" "$RUN/smtp.pid" \
+  > "$RUN/smtp.log" 2>&1 &
 
 # fastcgi-mono-server4 behind nginx
 [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true

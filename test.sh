@@ -4,5 +4,5 @@ set -euo pipefail
 cd "$(dirname "$0")"
 if mariadb-admin ping >/dev/null 2>&1; then mariadb -e "DROP DATABASE IF EXISTS spm"; fi
 bash start.sh
-mariadb spm < tests/seed.sql
+for f in tests/*.sql; do mariadb spm < "$f"; done
 dotnet test tests/SPM.Web.Tests/SPM.Web.Tests.csproj -nologo

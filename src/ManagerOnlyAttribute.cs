@@ -8,7 +8,7 @@ namespace SPM.Web.Areas.CustomAuthorize
 {
     public class ManagerOnlyAttribute : AuthorizeAttribute
     {
-        private SPMDataClassDataContext ctx = new SPMDataClassDataContext();
+        private SPMDataClassDataContext ctx { get { return new SPMDataClassDataContext(); } } // one per request: MVC shares this attribute between requests
         protected override bool AuthorizeCore(HttpContextBase httpContext)
         {
             if (!httpContext.Request.IsAuthenticated)

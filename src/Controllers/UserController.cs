@@ -85,7 +85,7 @@ String from = "account@mail.example";
         // smtp settings
         var loginInfo = new NetworkCredential(Gmail, Password);
         var msg = new MailMessage();
-        var smtpClient = new SmtpClient("smtp.gmail.com", 587);
+        var smtpClient = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], 587);
 
         smtpClient.Timeout = 15000;
         smtpClient.Credentials = loginInfo;
@@ -115,12 +115,12 @@ String from = "account@mail.example";
         public ActionResult ChangePass(ChangePasswordModel cpmodel)
         {
 
-            string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
-
             if (!ModelState.IsValid)
             {
                 return View(cpmodel);
             }
+
+            string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
             USER u = userManager.GetByEmail(User.Identity.Name);
 
             var query = from h in ctx.USERs

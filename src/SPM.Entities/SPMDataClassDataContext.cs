@@ -537,6 +537,13 @@ namespace SPM.Entities
             return (ISingleResult<SP_GET_ALL_STATUSResult>)result.ReturnValue;
         }
 
+        [Function(Name = "SP_GET_ALL_PROGRESS")]
+        public ISingleResult<SP_GET_ALL_PROGRESSResult> SP_GET_ALL_PROGRESS()
+        {
+            IExecuteResult result = this.ExecuteMethodCall(this, (MethodInfo)MethodInfo.GetCurrentMethod());
+            return (ISingleResult<SP_GET_ALL_PROGRESSResult>)result.ReturnValue;
+        }
+
         [Function(Name = "SP_GET_MEMBER_NAME_OF_TEAM", IsComposable = true)]
         public string SP_GET_MEMBER_NAME_OF_TEAM(int? teamId)
         {

@@ -1,13 +1,23 @@
 // SPM.Web page scripts. A form or a link with data-target="id" loads its answer into that element (search results,
 // dialogs, refreshed lists) instead of leaving the page. A select with data-options="url" fills the select named by
 // data-fill with the JSON list (Text/Value) that url + its value returns; with data-show="id" and data-field="NAME"
-// it shows that field of the first JSON row in the element instead.
+// it shows that field of the first JSON row in that element. data-options may list several urls: one per data-fill
+// id, then one for data-show (the last url serves the rest). After a form's answer is loaded, each of its
+// selects with data-source="url" is filled again from that url's JSON list.
 (function () {
     var ajax = { 'X-Requested-With': 'XMLHttpRequest' };
+    function fill(t, items) {
+        t.innerHTML = '';
+        if (!t.multiple) t.add(new Option('', ''));
+        items.forEach(function (i) { t.add(new Option(i.Text, i.Value)); });
+    }
+    function json(url) {
+        return fetch(url, { credentials: 'same-origin', headers: ajax }).then(function (r) { return r.json(); });
+    }
     function load(url, init, target) {
         init.credentials = 'same-origin';
         init.headers = ajax;
-        fetch(url, init).then(function (r) { return r.text(); }).then(function (html) {
+        return fetch(url, init).then(function (r) { return r.text(); }).then(function (html) {
             document.getElementById(target).innerHTML = html;
         });
     }
@@ -19,7 +29,11 @@
         if ((form.getAttribute('method') || 'get').toLowerCase() === 'get') {
             load(url + (url.indexOf('?') < 0 ? '?' : '&') + new URLSearchParams(data), { method: 'GET' }, target);
         } else {
-            load(url, { method: 'POST', body: data }, target);
+            load(url, { method: 'POST', body: data }, target).then(function () {
+                [].reduce.call(form.querySelectorAll('select[data-source]'), function (done, t) {
+                    return done.then(function () { return json(t.getAttribute('data-source')); }).then(function (items) { fill(t, items); });
+                }, Promise.resolve());
+            });
         }
     });
     document.addEventListener('click', function (e) {
@@ -29,21 +43,16 @@
         load(a.getAttribute('href'), { method: 'GET' }, a.getAttribute('data-target'));
     });
     document.addEventListener('change', function (e) {
-        var s = e.target, url = s.getAttribute && s.getAttribute('data-options');
-        if (!url) return;
-        fetch(url + encodeURIComponent(s.value), { credentials: 'same-origin', headers: ajax })
-            .then(function (r) { return r.json(); }).then(function (items) {
-                var show = s.getAttribute('data-show');
-                if (show) {
-                    document.getElementById(show).textContent = items.length ? items[0][s.getAttribute('data-field')] : '';
-                    return;
-                }
-                s.getAttribute('data-fill').split(' ').forEach(function (id) {
-                    var t = document.getElementById(id);
-                    t.innerHTML = '';
-                    if (!t.multiple) t.add(new Option('', ''));
-                    items.forEach(function (i) { t.add(new Option(i.Text, i.Value)); });
-                });
+        var s = e.target, urls = s.getAttribute && s.getAttribute('data-options');
+        if (!urls) return;
+        urls = urls.split(' ');
+        var show = s.getAttribute('data-show'), ids = (s.getAttribute('data-fill') || '').split(' ').filter(String);
+        if (show) ids.push(show);
+        ids.forEach(function (id, i) {
+            json(urls[Math.min(i, urls.length - 1)] + encodeURIComponent(s.value)).then(function (items) {
+                if (id !== show) return fill(document.getElementById(id), items);
+                document.getElementById(show).textContent = items.length ? items[0][s.getAttribute('data-field')] : '';
             });
+        });
     });
 })();

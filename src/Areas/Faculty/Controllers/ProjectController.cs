@@ -127,13 +127,15 @@ namespace SPM.Web.Areas.Faculty.Controllers
                             pId = listProject.Project_ID,//projectId
                             projectName = listProject.PROJECT_NAME, //Project name
                             fullName = listProject.FULL_NAME, //student name
+                            studentId = listProject.USER_ID,
                             statusName = listProject.STATUS_NAME,
                             code = listProject.CODE,
                             statusId = listProject.STATUS_ID,
                             email = listProject.EMAIL
                         }).ToList();
             ViewBag.listStatusBag = new SelectList(ctx.STATUS.Select(STATUS => STATUS), "STATUS_ID", "STATUS_NAME");
-            ActionResult rs = View("ListProjectsByEmail", list);
+            ViewBag.listComment = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ActionResult rs = View("ListProjectsByEmail", new SPM.Web.Areas.Faculty.Models.SearchProjectByFacultyEmailModel { list = list });
             return rs;
         }
         [HttpGet]
@@ -315,6 +317,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
         {
             IEnumerable<SP_GET_ALL_PROJECT_BY_FACULTY_EMAIL_FOR_REPORTResult> ListProject = from pro in ctx.SP_GET_ALL_PROJECT_BY_FACULTY_EMAIL_FOR_REPORT(User.Identity.Name) select pro;
             ViewBag.ListProject = new SelectList(ListProject, "PROJECT_ID", "PROJECT_NAME");
+            ViewBag.ListProgress = new SelectList(ctx.SP_GET_ALL_PROGRESS().ToList(), "PROGRESS_ID", "PROGRESS_DESCRIPTION");
             return View();
         }
         [HttpPost]
@@ -458,6 +461,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
             if (countPermission == 1 || countPermission == 2)
                 ViewBag.hoang = 1;
             else ViewBag.hoang = 0;
+            if (!ModelState.IsValid) ViewBag.status = 0; else
             try
             {
                 USER u = userManagement.GetByEmail(User.Identity.Name);

@@ -188,7 +188,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         [HttpPost]
         public ActionResult CreateMilstone(DeadlineDetailModel dtm)
         {
-            var deadId = ctx.SP_GET_MAX_DEADLINE_ID().First();
+            var deadId = new SP_GET_MAX_DEADLINE_IDResult { Column1 = dtm.deadline.deadlineID };
             var deadline = ctx.SP_GET_DEADLINE_BY_ID(deadId.Column1.Value).Select(dl => new DeadlineModels
                                                                                         {
                                                                                             deadlineID = dl.DEADLINE_ID,
@@ -493,6 +493,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 return PartialView(sdem);
             }
             SETDAYSENDMAIL setSendMailmd = new SETDAYSENDMAIL();
+            setSendMailmd.DEADLINE_ID = sdem.deadlineId;
             setSendMailmd.DAY_TO_SEND = sdem.numberofDay;
             milestoneManagement.AddDay(setSendMailmd);
             return PartialView("Index2");
@@ -507,6 +508,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 EditSetdaySentMail editModel = new EditSetdaySentMail();
                 editModel.setDayID = model.SET_DAY_ID;
                 editModel.daysend = model.DAY_TO_SEND.ToString();
+                editModel.deadlineId = model.DEADLINE_ID.ToString();
                 return PartialView("EditSetDay", editModel);
             }
             catch

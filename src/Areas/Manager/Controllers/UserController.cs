@@ -50,12 +50,11 @@ namespace SPM.Web.Areas.Manager.Controllers
         [HttpPost]
         public ActionResult ChangePass(ChangePasswordModel cpmodel)
         {
-            string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
-
             if (!ModelState.IsValid)
             {
                 return View(cpmodel);
             }
+            string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
             USER user = userManager.GetByEmail(User.Identity.Name);
             var userPass = from h in ctx.USERs where (h.EMAIL == User.Identity.Name) && (h.PASSWORD == encryptPasswordInput) select h.PASSWORD;
 
@@ -154,7 +153,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 userId = infor.USER_ID,
                 fullName = infor.FULL_NAME,
-                birthday = (DateTime)infor.BIRTHDAY,
+                birthday = infor.BIRTHDAY ?? default(DateTime),
                 email = infor.EMAIL,
                 phoneNumber = infor.PHONE_NUMBER,
                 role = infor.ROLE_NAME,

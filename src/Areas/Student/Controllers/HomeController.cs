@@ -47,7 +47,7 @@ namespace SPM.Web.Areas.Student.Controllers
         public ActionResult LogOut()
         {
             FormsAuthentication.SignOut();
-            return RedirectToAction("Index", "Home",new {message = "" });
+            return RedirectToAction("Index", "Home",new {message = "", area = "" });
         }
 
         public ActionResult test()

@@ -6,9 +6,11 @@ using SPM.DAOs.IManager;
 using SPM.DAOs.Manager;
 using SPM.Entities;
 using SPM.Web.Areas.Student.Models;
+using SPM.Web.Areas.CustomAuthorize;
 
 namespace SPM.Web.Areas.Student.Controllers
 {
+    [StudentOnly(Roles = "Student")]
     public class MilestoneController : Controller
     {
         private IUserManagement userManager;

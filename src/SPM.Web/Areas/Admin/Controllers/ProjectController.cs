@@ -497,6 +497,8 @@ namespace SPM.Web.Areas.Admin.Controllers
             var id = int.Parse(Session["id"].ToString());
             try
             {
+                if (!ModelState.IsValid)
+                    throw new ArgumentException("commentContent");
                 var user = userManagement.GetByEmail(User.Identity.Name);
                 COMMENT comment = new COMMENT();
                 comment.PROJECT_ID = id;

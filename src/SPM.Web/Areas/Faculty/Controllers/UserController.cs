@@ -39,12 +39,11 @@ namespace SPM.Web.Areas.Faculty.Controllers
         [HttpPost]
         public ActionResult ChangePass(ChangePasswordModel cpmodel)
         {
-            String encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
-
             if (!ModelState.IsValid)
             {
                 return View(cpmodel);
             }
+            String encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
 
             USER user = userManager.GetByEmail(User.Identity.Name);
             var idUser = ctx.USERs.Where(h => (h.EMAIL == User.Identity.Name) && (h.PASSWORD == encryptPasswordInput)).Select(h => h.PASSWORD);

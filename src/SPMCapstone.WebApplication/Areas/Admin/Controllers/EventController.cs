@@ -91,7 +91,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             }
             catch
             {
-                return RedirectToAction("NotFound", "General", "Admin");
+                return RedirectToAction("NotFound", "General", new { area = "Admin" });
             }
         }
 
@@ -101,6 +101,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         {
             if (!ModelState.IsValid)
             {
+                ViewBag.listTypeEvent = new SelectList(ctx.TYPEEVENTs.Select(typeEvent => typeEvent), "TYPE_ID", "TYPE_NAME");
                 return View(eventModel);
             }
             EVENT eve = eventManager.GetById(eventModel.eventId);

@@ -148,7 +148,7 @@ namespace SPM.Web.Areas.Student.Controllers
         {
             if (id == null)
             {
-                return RedirectToAction("NotFound", "General", new { area = "Admin" });
+                return RedirectToAction("NotFound", "General", new { area = "Student" });
             }
 
             var user = userManager.GetByEmail(User.Identity.Name);
@@ -252,7 +252,7 @@ namespace SPM.Web.Areas.Student.Controllers
                 else
                 {
                     List<TEAM_MEMBER> listMember = ctx.TEAM_MEMBERs.Where(tm => tm.TEAM_ID == project.TEAM_ID).ToList();
-                    for (int i = 4; i < listMember.Count; i++){
+                    for (int i = 0; i < listMember.Count; i++){
                         ctx.TEAM_MEMBERs.DeleteOnSubmit(listMember[i]);
                         ctx.SubmitChanges();
                     }
@@ -296,7 +296,7 @@ namespace SPM.Web.Areas.Student.Controllers
                     ctx.PROJECT_OBJECTIVEs.InsertOnSubmit(newObj);
                     ctx.SubmitChanges();
                 }
-                var z = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).Except(projectModel.objective).ToList();
+                var z = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).ToList().Except(projectModel.objective).ToList();
                 foreach (var item in z)
                 {
                     var d = ctx.PROJECT_OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == item && p.PROJECT_ID == projectModel.pId);
@@ -473,15 +473,6 @@ namespace SPM.Web.Areas.Student.Controllers
             }
             else
             {
-                string deleteFolder = pro.UPLOAD_FILE;
-                if (deleteFolder != null)
-                {
-                    string temp = Path.Combine(Server.MapPath("~/Upload_File/"), deleteFolder);
-                    if (System.IO.File.Exists(temp))
-                    {
-                        System.IO.File.Delete(temp);
-                    }
-                }
                 TimeSpan t = DateTime.UtcNow - new DateTime(2013, 1, 1, 0, 0, 0, 0, DateTimeKind.Utc);
                 int secondsSinceEpoch = (int)t.TotalSeconds;
                 string fileName = "[" + secondsSinceEpoch + "]" + Path.GetFileName(file.FileName);
@@ -493,6 +484,15 @@ namespace SPM.Web.Areas.Student.Controllers
                     {
                         var path = Path.Combine(Server.MapPath("~/Upload_File/"), fileName);
                         var nameFile = fileName;
+                        string deleteFolder = pro.UPLOAD_FILE;
+                        if (deleteFolder != null)
+                        {
+                            string temp = Path.Combine(Server.MapPath("~/Upload_File/"), deleteFolder);
+                            if (System.IO.File.Exists(temp))
+                            {
+                                System.IO.File.Delete(temp);
+                            }
+                        }
                         file.SaveAs(path);
 
                         pro.UPLOAD_FILE = nameFile;
@@ -540,7 +540,7 @@ namespace SPM.Web.Areas.Student.Controllers
 
             viewModel.detaisProject.projectType = detailspro.projectType;
             viewModel.detaisProject.projectName = detailspro.projectName;
-            viewModel.detaisProject.teamMember = detailspro.teamMember;
+            viewModel.detaisProject.teamName = detailspro.teamName;
             viewModel.detaisProject.abstractProject = detailspro.abstractProject;
             viewModel.detaisProject.code = detailspro.code;
             viewModel.detaisProject.status = detailspro.status;
@@ -682,6 +682,7 @@ namespace SPM.Web.Areas.Student.Controllers
             var ListProject = from pro in ctx.SP_GET_ALL_PROJECT_BY_STUDENT_EMAIL(User.Identity.Name)
                               select pro;
             ViewBag.ListProject = new SelectList(ListProject, "PROJECT_ID", "PROJECT_NAME");
+            ViewBag.ListProgress = new SelectList(ctx.SP_GET_ALL_PROGRESS(), "PROGRESS_ID", "PROGRESS_DESCRIPTION");
             return View();
         }
 

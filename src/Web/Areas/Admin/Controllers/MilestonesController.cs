@@ -123,7 +123,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             Deadline.DEPARTMENT_ID = milestone.departmentID;
             ctx.DEADLINEs.InsertOnSubmit(Deadline);
             ctx.SubmitChanges();
-             return RedirectToAction("CreateMilstone");
+             return RedirectToAction("CreateMilstone", new { id = Deadline.DEADLINE_ID });
         }
         /// <summary>
         /// List milestone by deadlineid
@@ -166,7 +166,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpPost]
         public ActionResult CreateMilstone(DeadlineDetailModel dtm)
         {
-            var deadID = ctx.SP_GET_MAX_DEADLINE_ID().First();
+            var deadID = new SP_GET_MAX_DEADLINE_IDResult { Column1 = dtm.deadline.deadlineID };
             var deadline = ctx.SP_GET_DEADLINE_BY_ID(deadID.Column1.Value).Select(dl => new DeadlineModels
             {
                 deadlineID = dl.DEADLINE_ID,

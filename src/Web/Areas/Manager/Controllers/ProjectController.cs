@@ -375,6 +375,8 @@ namespace SPM.Web.Areas.Manager.Controllers
             int id = int.Parse(Session["id"].ToString());
             try
             {
+                if (!ModelState.IsValid)
+                    throw new ArgumentException("commentContent");
                 USER user = userManagement.GetByEmail(User.Identity.Name);
                 COMMENT comment = new COMMENT();
                 comment.PROJECT_ID = id;
@@ -493,6 +495,10 @@ namespace SPM.Web.Areas.Manager.Controllers
         #endregion
 
         #region Information Report
+        public ActionResult Index()
+        {
+            return View();
+        }
         /// <summary>
         /// List of reports via role
         /// </summary>

@@ -55,12 +55,11 @@ namespace SPM.Web.Areas.Admin.Controllers
 
             try
             {
-                string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
-
                 if (!ModelState.IsValid)
                 {
                     return View(cpmodel);
                 }
+                string encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
                 USER user = userManager.GetByEmail(User.Identity.Name);
 
                 var encryptPasswordUser = from h in ctx.USERs
@@ -249,6 +248,8 @@ namespace SPM.Web.Areas.Admin.Controllers
             var listDepartment = from department in ctx.DEPARTMENTs
                                  select department;
             ViewBag.listDepartment = new SelectList(listDepartment, "DEPARTMENT_ID", "DEPARTMENT_NAME");
+            string duplicateEmail = CheckDuplicateEmail(user.email).Data as string;
+            if (duplicateEmail != null) ModelState.AddModelError("email", duplicateEmail);
             if (!ModelState.IsValid)
             {
                 return PartialView("Create", user);
@@ -295,7 +296,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                     EditUserModel eum = new EditUserModel();
                     eum.uId = edit.USER_ID;
                     eum.fullName = edit.FULL_NAME;
-                    eum.birthday = edit.BIRTHDAY.Value.ToShortDateString();
+                    eum.birthday = edit.BIRTHDAY.HasValue ? edit.BIRTHDAY.Value.ToShortDateString() : null;
                     eum.workPlace = edit.WORK_PLACE;
                     eum.phoneNumber = edit.PHONE_NUMBER;
                     eum.departmentName = edit.DEPARTMENT_ID.ToString();
@@ -317,6 +318,9 @@ namespace SPM.Web.Areas.Admin.Controllers
         {
             if (!ModelState.IsValid)
             {
+                ViewBag.listRoleBag = new SelectList(ctx.SP_GET_ROLE_WITHOUT_ADMIN(), "ROLE_ID", "ROLE_NAME");
+                ViewBag.listProgramBag = new SelectList(ctx.PROGRAMs, "PROGRAM_ID", "PROGRAM_NAME");
+                ViewBag.listDepartmentBag = new SelectList(ctx.DEPARTMENTs, "DEPARTMENT_ID", "DEPARTMENT_NAME");
                 return View(userModel);
             }
             else
@@ -341,6 +345,10 @@ namespace SPM.Web.Areas.Admin.Controllers
         {
             try
             {
+                if (id == null)
+                {
+                    return View("ErrorNullID");
+                }
                 USER user = userManager.GetById(id.Value);
 
                 int countMember = ctx.TEAM_ROLEs.Where(teamRole => teamRole.LEAD_ID == id || teamRole.MEMBER_ID == id).Count();
@@ -348,11 +356,6 @@ namespace SPM.Web.Areas.Admin.Controllers
 
                 ViewBag.checkCountMember = countMember;
                 ViewBag.checkCountProject = countProject;
-
-                if (id == null)
-                {
-                    return View("ErrorNullID");
-                }
 
                 if (user.ROLE_ID == 1)
                 {
@@ -617,7 +620,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                                        {
                                            userId = infor.USER_ID,
                                            fullName = infor.FULL_NAME,
-                                           birthday = infor.BIRTHDAY.Value,
+                                           birthday = infor.BIRTHDAY ?? default(DateTime),
                                            email = infor.EMAIL,
                                            phoneNumber = infor.PHONE_NUMBER,
                                            role = infor.ROLE_NAME,

@@ -188,7 +188,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 SetNotification("Delete mentor permission is fail", NotificationEnumeration.Error, true);
             }
 
-            var redirect = RedirectToActionPermanent("SetMentorCustom", "SetMentor", "");
+            var redirect = RedirectToActionPermanent("SetMentorCustom", "SetMentor");
             return redirect;
 
 
