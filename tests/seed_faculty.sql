@@ -2,7 +2,7 @@
 INSERT IGNORE INTO `USER` (USER_ID, FULL_NAME, BIRTHDAY, WORK_PLACE, EMAIL, PHONE_NUMBER, PASSWORD, DEPARTMENT_ID, PROGRAM_ID, ROLE_ID) VALUES
   (1600, 'Felix Faculty', '1970-01-20', 'Room 160', 'faculty1600@spm.local', '0901600000', '5D-78-45-AC-6E-E7-CF-FF-AF-C5-FE-5F-35-CF-66-6D', 1, 1, 3),
   (1601, 'Stan Seedstudent', '2002-05-05', 'Class SE3', 'student1601@spm.local', '0901600001', '5D-78-45-AC-6E-E7-CF-FF-AF-C5-FE-5F-35-CF-66-6D', 1, 1, 4),
-  (1602, 'Petra Passchanger', '1971-02-21', 'Room 162', 'faculty1602@spm.local', '0901600002', '5D-78-45-AC-6E-E7-CF-FF-AF-C5-FE-5F-35-CF-66-6D', 1, 1, 3);
+  (1620, 'Petra Passchanger', '1971-02-21', 'Room 162', 'faculty1620@spm.local', '0901600020', '5D-78-45-AC-6E-E7-CF-FF-AF-C5-FE-5F-35-CF-66-6D', 1, 1, 3);
 INSERT IGNORE INTO PROJECT (PROJECT_ID, PROJECT_NAME, PROJECT_ABSTRACT, PROJECT_TYPE_ID, STATUS_ID, USER_ID, DEADLINE_ID, CODE, TEAM_NAME, PUBLISHED_STATUS, DATE_UPLOAD, CHECKED) VALUES
   (1600, 'Faculty status board', 'A board where teachers follow project statuses', 1, 2, 1601, 1, 'SE2027', 'Stan Seedstudent. ', 0, NOW(), 0),
   (1601, 'Faculty comment wall', 'A wall where teachers comment on student projects', 1, 3, 1601, 1, 'SE2027', 'Stan Seedstudent. ', 0, NOW(), 0),

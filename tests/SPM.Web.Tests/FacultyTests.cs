@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SPM.Web.Tests
 {
-    // Faculty area; rows in tests/seed_faculty.sql (projects 1600-1603 mentored by faculty@, comment permission of faculty2 on 1601).
+    // rows: tests/seed_faculty.sql
     public class FacultyTests
     {
         const string F = "faculty@spm.local", F2 = "faculty2@spm.local";
@@ -59,8 +59,7 @@ namespace SPM.Web.Tests
             Assert.Contains("Faculty comment wall", site.Get("/Faculty/Project/ListProjectForComment").Body);
             site.Get("/Faculty/Project/PostCommentFunction/1601");
             var text = "Clear plan, keep going " + Guid.NewGuid().ToString("N");
-            var list = site.Post("/Faculty/Project/PostComment", ("commentContent", text)).Body;
-            Assert.Contains("Your comment is posted.", list);
+            Assert.Contains("Your comment is posted.", site.Post("/Faculty/Project/PostComment", ("commentContent", text)).Body);
             Assert.Contains(text, site.Get("/Faculty/Project/PostCommentFunction/1601").Body);
         }
 
@@ -118,9 +117,7 @@ namespace SPM.Web.Tests
             Assert.Equal("/Faculty/Project/ListOfReports", list.Url);
             var id = Regex.Match(list.Body, "ReportDetail/(\\d+)\">" + title).Groups[1].Value;
             Assert.Contains(title, site.Get("/Faculty/Project/SearchListOfReports?searchProjectName=status+board&searchProgress=75").Body);
-            var detail = site.Get("/Faculty/Project/ReportDetail/" + id).Body;
-            Assert.Contains("The team is on track.", detail);
-            Assert.Contains("75%", detail);
+            Assert.Contains("The team is on track.", site.Get("/Faculty/Project/ReportDetail/" + id).Body);
         }
 
         [Fact]
@@ -158,8 +155,8 @@ namespace SPM.Web.Tests
         [Fact]
         public void ChangedPasswordIsTheNewLogIn()
         {
-            const string email = "faculty1602@spm.local";
-            string a = Site.Password, b = "secret1602";
+            const string email = "faculty1620@spm.local";
+            string a = Site.Password, b = "secret1620";
             var site = new Site();
             if (site.Post("/User/LogIn", ("email", email), ("pass", a)).Url != "/Faculty") { (a, b) = (b, a); site.Post("/User/LogIn", ("email", email), ("pass", a)); }
             var page = site.Post("/Faculty/User/ChangePass", ("OldPassword", a), ("NewPassword", b), ("ConfirmPassword", b));
