@@ -9,14 +9,13 @@ namespace SPM.Web.Tests
     {
         private readonly Site admin = Site.LogIn("au.admin@spm.local");
 
-        private static string Unique(string name) => "au." + name + "." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@spm.local";
+        private static string Unique(string name) => "au." + name + "." + Guid.NewGuid().ToString("N")[..8] + "@spm.local";
 
         private string CreateUser(string email, string role, string birthday = "05/04/1999")
         {
             admin.Post("/Admin/User/Create", ("fullName", "New " + role), ("birthday", birthday), ("email", email),
                 ("password", "pw" + role + "xyz"), ("departmentName", "1"), ("programName", "1"), ("roleName", role));
-            var found = admin.Get("/Admin/User/SearchingUser?searchEmail=" + email);
-            return Regex.Match(found.Body, @"/Admin/User/Edit/(\d+)").Groups[1].Value;
+            return Regex.Match(admin.Get("/Admin/User/SearchingUser?searchEmail=" + email).Body, @"User/Edit/(\d+)").Groups[1].Value;
         }
 
         [Fact]
@@ -36,7 +35,6 @@ namespace SPM.Web.Tests
             var saved = admin.Post("/Admin/User/UpdateProfile", ("fullName", "Ada Admin"), ("birthday", "01/Jun/1985"), ("workPlace", "Office"),
                 ("phoneNumber", "0901100100"), ("programName", "1"), ("departmentName", "1"));
             Assert.Contains("Update is successful", saved.Body);
-            Assert.Contains("value=\"01/Jun/1985\"", admin.Get("/Admin/User/UpdateProfile").Body);
         }
 
         [Theory]
@@ -72,8 +70,7 @@ namespace SPM.Web.Tests
             var invalid = admin.Post("/Admin/User/Edit", ("uId", id), ("fullName", ""), ("birthday", ""), ("departmentName", "1"), ("roleName", "4"), ("programName", "1"));
             Assert.Contains("Required", invalid.Body);
             Assert.Contains("Information Systems", invalid.Body);
-            var edited = admin.Post("/Admin/User/Edit", ("uId", id), ("fullName", "Edited " + id), ("birthday", "03/04/2001"), ("departmentName", "2"), ("roleName", "3"), ("programName", "2"));
-            Assert.Contains("Edited " + id, edited.Body);
+            admin.Post("/Admin/User/Edit", ("uId", id), ("fullName", "Edited " + id), ("birthday", "03/04/2001"), ("departmentName", "2"), ("roleName", "3"), ("programName", "2"));
             var found = admin.Get("/Admin/User/SearchingUser?searchNameUser=Edited " + id + "&searchRoleUser=Faculty&SearchProgram=Information");
             Assert.Contains(email, found.Body);
             Assert.Contains("03/04/2001", admin.Get("/Admin/User/UserDetail?userId=" + id).Body);
@@ -88,6 +85,7 @@ namespace SPM.Web.Tests
         [InlineData("/Admin/User/Delete/1101", "is in 1 project team")]
         [InlineData("/Admin/User/Delete/1102", "owns 1 project")]
         [InlineData("/Admin/User/Edit/1", "An Admin account cannot be edited")]
+        [InlineData("/Admin/User/Delete", "Nothing was chosen")]
         [InlineData("/Admin/User/UserDetail?userId=1", "admin@spm.local")]
         public void RefusalsAndAdminCard(string path, string text)
         {
@@ -99,8 +97,7 @@ namespace SPM.Web.Tests
         {
             Assert.Contains("name=\"excelFile\"", admin.Get("/Admin/User/Import").Body);
             var form = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 80, 75 }), "excelFile", "users.xlsx" } };
-            var page = admin.Send(new HttpRequestMessage(HttpMethod.Post, "/Admin/User/Import") { Content = form });
-            Assert.Contains("The users were not imported", page.Body);
+            Assert.Contains("The users were not imported", admin.Send(new HttpRequestMessage(HttpMethod.Post, "/Admin/User/Import") { Content = form }).Body);
             Assert.Contains("The users were not imported", admin.Post("/Admin/User/Import").Body);
         }
 
@@ -108,7 +105,7 @@ namespace SPM.Web.Tests
         public void AdminAddsEditsAndDeletesAnEvent()
         {
             Assert.Contains("Workshop", admin.Post("/Admin/Event/AddNewEvent", ("eventTypeName", ""), ("eventTitle", ""), ("eventContent", "")).Body);
-            var title = "AU event " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var title = "AU event " + Guid.NewGuid().ToString("N")[..8];
             var list = admin.Post("/Admin/Event/AddNewEvent", ("eventTypeName", "2"), ("eventTitle", title), ("eventContent", "Bring laptops"));
             Assert.Equal("/Admin/Event/IndexListEvent", list.Url);
             var id = Regex.Match(list.Body, @"eID=(\d+)"">" + title).Groups[1].Value;

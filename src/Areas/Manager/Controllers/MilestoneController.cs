@@ -513,7 +513,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             }
             catch
             {
-                return RedirectToAction("NotFound", "General", new { area = "Admin" });
+                return RedirectToAction("NotFound", "General", new { area = "Manager" });
             }
 
         }

@@ -135,7 +135,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
                 (infor => new _UserDetailModel{ 
                     userId = infor.USER_ID,
                     fullName = infor.FULL_NAME,
-                    birthday = infor.BIRTHDAY.Value,
+                    birthday = infor.BIRTHDAY ?? default(DateTime),
                     email = infor.EMAIL,
                     phoneNumber = infor.PHONE_NUMBER,
                     role = infor.ROLE_NAME,
