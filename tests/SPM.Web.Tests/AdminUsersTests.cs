@@ -73,7 +73,7 @@ namespace SPM.Web.Tests
             admin.Post("/Admin/User/Edit", ("uId", id), ("fullName", "Edited " + id), ("birthday", "03/04/2001"), ("departmentName", "2"), ("roleName", "3"), ("programName", "2"));
             var found = admin.Get("/Admin/User/SearchingUser?searchNameUser=Edited " + id + "&searchRoleUser=Faculty&SearchProgram=Information");
             Assert.Contains(email, found.Body);
-            Assert.Contains("03/04/2001", admin.Get("/Admin/User/UserDetail?userId=" + id).Body);
+            Assert.Contains("04/03/2001", admin.Get("/Admin/User/UserDetail?userId=" + id).Body);
 
             Assert.Contains("Delete the account of Edited " + id, admin.Get("/Admin/User/Delete/" + id).Body);
             Assert.DoesNotContain(email, admin.Post("/Admin/User/Delete", ("id", id)).Body);

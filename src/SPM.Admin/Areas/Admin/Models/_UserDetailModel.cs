@@ -1,9 +1,6 @@
-using System.Web;
-using SPM.Web.Areas.Student.Models;
-
 namespace SPM.Web.Areas.Admin.Models
 {
-    public class _UserDetailModel : UserDetailModel
+    public class _UserDetailModel : SPM.Web.Areas.Student.Models.UserDetailModel
     {
     }
 }
