@@ -495,10 +495,9 @@ namespace SPM.Web.Areas.Admin.Controllers
         public ActionResult PostComment(PostCommentModel pcm)
         {
             var id = int.Parse(Session["id"].ToString());
+            if (!ModelState.IsValid) ViewBag.status = 0; else
             try
             {
-                if (!ModelState.IsValid)
-                    throw new ArgumentException("commentContent");
                 var user = userManagement.GetByEmail(User.Identity.Name);
                 COMMENT comment = new COMMENT();
                 comment.PROJECT_ID = id;

@@ -373,10 +373,9 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult PostComment(PostCommentModel pcm)
         {
             int id = int.Parse(Session["id"].ToString());
+            if (!ModelState.IsValid) ViewBag.status = 0; else
             try
             {
-                if (!ModelState.IsValid)
-                    throw new ArgumentException("commentContent");
                 USER user = userManagement.GetByEmail(User.Identity.Name);
                 COMMENT comment = new COMMENT();
                 comment.PROJECT_ID = id;
