@@ -30,9 +30,9 @@
             load(url + (url.indexOf('?') < 0 ? '?' : '&') + new URLSearchParams(data), { method: 'GET' }, target);
         } else {
             load(url, { method: 'POST', body: data }, target).then(function () {
-                [].reduce.call(form.querySelectorAll('select[data-source]'), function (done, t) {
-                    return done.then(function () { return json(t.getAttribute('data-source')); }).then(function (items) { fill(t, items); });
-                }, Promise.resolve());
+                [].forEach.call(form.querySelectorAll('select[data-source]'), function (t) {
+                    json(t.getAttribute('data-source')).then(function (items) { fill(t, items); });
+                });
             });
         }
     });
