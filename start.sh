@@ -44,6 +44,7 @@ if ! cmp -s "$RUN/smtp.crt" /usr/local/share/ca-certificates/spm-smtp.crt; then
   update-ca-certificates >/dev/null 2>&1
   cert-sync --quiet /etc/ssl/certs/ca-certificates.crt >/dev/null
 fi
+fuser -k -n tcp 587 "$PORT" "$FCGI_PORT" >/dev/null 2>&1 || true  # a site started from another folder
 [ -f "$RUN/smtp.pid" ] && kill "$(cat "$RUN/smtp.pid")" 2>/dev/null && sleep 1 || true
 nohup /usr/bin/python3 stubs/smtp/smtp.py 127.0.0.1 587 "$RUN/smtp.crt" "$RUN/smtp.key" "$RUN/mail" "$RUN/smtp.pid" \
   > "$RUN/smtp.log" 2>&1 &
