@@ -155,9 +155,10 @@ namespace SPM.SqlServer
             Match exec = Exec.Match(text);
             if (exec.Success)
             {
-                string[] args = new string[ExecArgument.Matches(exec.Groups[2].Value).Count];
+                MatchCollection arguments = ExecArgument.Matches(exec.Groups[2].Value);
+                string[] args = new string[arguments.Count];
                 for (int i = 0; i < args.Length; i++)
-                    args[i] = ExecArgument.Matches(exec.Groups[2].Value)[i].Groups[1].Value;
+                    args[i] = arguments[i].Groups[1].Value;
                 text = "CALL " + exec.Groups[1].Value + "(" + string.Join(", ", args) + ")";
             }
             inner.CommandText = text;

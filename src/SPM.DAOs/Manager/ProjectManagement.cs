@@ -60,8 +60,9 @@ namespace SPM.DAOs.Manager
         /// </summary>
         public void Check(int projectId, string[] content, string[] percent, PROJECT project, List<PROJECT> projectToCheck, PROJECT[] duplicates, int count)
         {
+            Dictionary<string, int> words = Words(project);
             var results = projectToCheck.Take(count)
-                .Select(p => new { Project = p, Percent = Math.Round(Similarity(Text(project), Text(p)) * 100, 2) })
+                .Select(p => new { Project = p, Percent = Math.Round(Similarity(words, Words(p)) * 100, 2) })
                 .OrderByDescending(r => r.Percent).ToList();
             ctx.ExecuteCommand("DELETE FROM DUPLICATION_RESULT WHERE PROJECT1_ID = {0}", projectId);
             for (int i = 0; i < results.Count; i++)
@@ -76,23 +77,18 @@ namespace SPM.DAOs.Manager
             ctx.SubmitChanges();
         }
 
-        private static string Text(PROJECT p)
+        // cosine similarity of two projects' word counts
+        private static double Similarity(Dictionary<string, int> x, Dictionary<string, int> y)
         {
-            return p.PROJECT_NAME + " " + p.PROJECT_ABSTRACT;
-        }
-
-        // cosine similarity of the word counts of two texts
-        private static double Similarity(string a, string b)
-        {
-            Dictionary<string, int> x = Words(a), y = Words(b);
             double dot = x.Where(w => y.ContainsKey(w.Key)).Sum(w => (double)w.Value * y[w.Key]);
             double norm = Math.Sqrt(x.Values.Sum(v => (double)v * v)) * Math.Sqrt(y.Values.Sum(v => (double)v * v));
             return norm == 0 ? 0 : dot / norm;
         }
 
-        private static Dictionary<string, int> Words(string text)
+        // the word counts of a project's name and abstract
+        private static Dictionary<string, int> Words(PROJECT p)
         {
-            return (text ?? "").ToLowerInvariant()
+            return (p.PROJECT_NAME + " " + p.PROJECT_ABSTRACT).ToLowerInvariant()
                 .Split(new[] { ' ', '\t', '\r', '\n', '.', ',', ';', ':', '!', '?', '(', ')', '"', '\'' }, StringSplitOptions.RemoveEmptyEntries)
                 .GroupBy(w => w).ToDictionary(g => g.Key, g => g.Count());
         }
