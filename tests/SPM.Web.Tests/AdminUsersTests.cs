@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -92,13 +96,65 @@ namespace SPM.Web.Tests
             Assert.Contains(text, admin.Get(path).Body);
         }
 
+        // An .xlsx whose Sheet1 holds the rows: a DateTime is a date cell, anything else a text cell.
+        private static byte[] Xlsx(params object[][] rows)
+        {
+            const string main = "xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"";
+            string Cell(object v) => v is DateTime d ? $"<c s=\"1\"><v>{(d - new DateTime(1899, 12, 30)).TotalDays}</v></c>" : $"<c t=\"inlineStr\"><is><t>{v}</t></is></c>";
+            var parts = new Dictionary<string, string>
+            {
+                ["xl/workbook.xml"] = $"<workbook {main} xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
+                ["xl/_rels/workbook.xml.rels"] = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
+                ["xl/styles.xml"] = $"<styleSheet {main}><cellXfs><xf numFmtId=\"0\"/><xf numFmtId=\"14\" applyNumberFormat=\"1\"/></cellXfs></styleSheet>",
+                ["xl/worksheets/sheet1.xml"] = $"<worksheet {main}><sheetData>{string.Concat(rows.Select(r => "<row>" + string.Concat(r.Select(Cell)) + "</row>"))}</sheetData></worksheet>",
+            };
+            var file = new MemoryStream();
+            using (var zip = new ZipArchive(file, ZipArchiveMode.Create))
+                foreach (var part in parts)
+                    using (var writer = new StreamWriter(zip.CreateEntry(part.Key).Open()))
+                        writer.Write(part.Value);
+            return file.ToArray();
+        }
+
+        private Page Import(params object[][] users)
+        {
+            var rows = new[] { new object[] { "FULL_NAME", "BIRTHDAY", "WORK_PLACE", "EMAIL", "PHONE_NUMBER", "DEPARTMENT_ID", "ROLE_ID", "PROGRAM_ID", "PASSWORD" } };
+            var form = new MultipartFormDataContent { { new ByteArrayContent(Xlsx(rows.Concat(users).ToArray())), "excelFile", "users.xlsx" } };
+            return admin.Send(new HttpRequestMessage(HttpMethod.Post, "/Admin/User/Import") { Content = form });
+        }
+
+        // The import's e-mail rule takes a top-level domain of 2 to 4 letters.
+        private static string SheetEmail() => Unique("imp").Replace(".local", ".edu");
+
+        private static object[] Row(string email, string phone = "0901100200", string password = "sheetpw1") =>
+            new object[] { "Imported " + email[..7], new DateTime(2003, 4, 5), "Class SE3", email, phone, "1", "4", "1", password };
+
         [Fact]
-        public void ImportStopsAtTheOleDbCall()
+        public void AdminImportsUsersFromASheet()
         {
             Assert.Contains("name=\"excelFile\"", admin.Get("/Admin/User/Import").Body);
-            var form = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 80, 75 }), "excelFile", "users.xlsx" } };
-            Assert.Contains("The users were not imported", admin.Send(new HttpRequestMessage(HttpMethod.Post, "/Admin/User/Import") { Content = form }).Body);
+            string first = SheetEmail(), second = SheetEmail();
+            var done = Import(Row(first), Row(second, "0901100201"));
+            Assert.Contains("Imported users", done.Body);
+            Assert.Contains(first, done.Body);
+            Assert.Contains(second, done.Body);
+            Assert.Contains("04/05/2003", done.Body);
+            Assert.Equal("/Student/Milestone", new Site().Post("/User/LogIn", ("email", second), ("pass", "sheetpw1")).Url);
             Assert.Contains("The users were not imported", admin.Post("/Admin/User/Import").Body);
+        }
+
+        [Theory]
+        [InlineData("twice", "0901100200", "sheetpw1", "The users were not imported")]
+        [InlineData("student@spm.local", "0901100200", "sheetpw1", "The users were not imported")]
+        [InlineData("no.domain@spm", "0901100200", "sheetpw1", "e-mail address in the file is not valid")]
+        [InlineData("new", "12ab", "sheetpw1", "phone number in the file")]
+        [InlineData("new", "0901100200", "pw1", "password in the file")]
+        public void ImportOfAFaultySheetAddsNobody(string secondEmail, string phone, string password, string message)
+        {
+            var first = SheetEmail();
+            var second = secondEmail == "twice" ? first : secondEmail == "new" ? SheetEmail() : secondEmail;
+            Assert.Contains(message, Import(Row(first), Row(second, phone, password)).Body);
+            Assert.DoesNotContain(first, admin.Get("/Admin/User/SearchingUser?searchEmail=" + first).Body);
         }
 
         [Fact]
