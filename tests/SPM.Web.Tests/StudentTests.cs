@@ -29,11 +29,14 @@ namespace SPM.Web.Tests
         }
 
         [Fact]
-        public void HomeShowsDeadlineAndNextMilestoneOfMyProjects()
+        public void HomeAndMyProjectsListOnlyTheProjectsIMade()
         {
             var body = Site.LogIn("student@spm.local").Get("/Student/Milestone/Index").Body;
             Assert.Contains("PostCommentFunction/1\">Library management system", body);
             Assert.Contains("SE2027", body);
+            var member = Site.LogIn("student2@spm.local"); // in the team of project 1, which student@ made
+            foreach (var path in new[] { "/Student/Milestone/Index", P + "ListMyProjects", P + "SearchListMyProjects?searchProjectName=Library" })
+                Assert.DoesNotContain("Library management system", member.Get(path).Body);
         }
 
         [Fact]
