@@ -39,6 +39,8 @@ namespace SPM.Web.Tests
                 Assert.Contains("value=\"" + status + "\" selected=\"selected\"", Part(page, "value=\"1600\"", "</form>"));
             }
             Assert.Contains("could not be changed", site.Get("/Faculty/Project/GetStatus?status=2&projectID=1699").Body);
+            Assert.Contains("could not be changed", Site.LogIn(F2).Get("/Faculty/Project/GetStatus?status=4&projectID=1600").Body);
+            Assert.Contains("value=\"2\" selected=\"selected\"", Part(site.Get("/Faculty/Project/SearchListProjectsByEmail?searchProjectName=status+board").Body, "value=\"1600\"", "</form>"));
         }
 
         [Fact]
@@ -48,6 +50,11 @@ namespace SPM.Web.Tests
             site.Get("/Faculty/Project/PostCommentFunction/1600");
             site.Get("/Faculty/Project/GetProjectStatusChanged?statusId=1");
             var page = site.Get("/Faculty/Project/SearchListProjectsByEmail?searchProjectName=status+board").Body;
+            Assert.Contains("value=\"1\" selected=\"selected\"", Part(page, "value=\"1600\"", "</form>"));
+            var other = Site.LogIn(F2);
+            other.Get("/Faculty/Project/PostCommentFunction/1600");
+            other.Get("/Faculty/Project/GetProjectStatusChanged?statusId=4");
+            page = site.Get("/Faculty/Project/SearchListProjectsByEmail?searchProjectName=status+board").Body;
             Assert.Contains("value=\"1\" selected=\"selected\"", Part(page, "value=\"1600\"", "</form>"));
             site.Get("/Faculty/Project/GetProjectStatusChanged?statusId=2");
         }
@@ -82,8 +89,10 @@ namespace SPM.Web.Tests
         [InlineData(F2, 1, false)]
         public void CommentBoxOnlyForMentorOrPermittedFaculty(string email, int project, bool box)
         {
-            var page = Site.LogIn(email).Get("/Faculty/Project/PostCommentFunction/" + project).Body;
+            var site = Site.LogIn(email);
+            var page = site.Get("/Faculty/Project/PostCommentFunction/" + project).Body;
             Assert.Equal(box, page.Contains("name=\"commentContent\""));
+            Assert.Equal(box, site.Post("/Faculty/Project/PostComment", ("commentContent", "A comment from " + email)).Body.Contains("Your comment is posted."));
         }
 
         [Theory]

@@ -113,6 +113,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
                 string id = Request["projectID"].ToString();
                 int proId = int.Parse(id);
                 PROJECT project = proManagement.GetById(proId);
+                if (ctx.SP_CHECK_FACULTY_HAVE_PERMISSION_MENTOR(proId, User.Identity.Name).Count() == 0) throw new UnauthorizedAccessException(); //only a mentor of the project changes its status
                 project.STATUS_ID = int.Parse(status);
                 proManagement.Save(project);
                 ViewBag.status = "1";
@@ -378,6 +379,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
         public JsonResult GetProjectStatusChanged(int statusId)
         {
             int id = int.Parse(Session["id"].ToString());
+            if (ctx.SP_CHECK_FACULTY_HAVE_PERMISSION_MENTOR(id, User.Identity.Name).Count() == 0) //only a mentor of the project changes its status
+                return Json("", JsonRequestBehavior.AllowGet);
             PROJECT project = proManagement.GetById(id);
             project.STATUS_ID = statusId;
             proManagement.Save(project);
@@ -461,7 +464,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
             if (countPermission == 1 || countPermission == 2)
                 ViewBag.hoang = 1;
             else ViewBag.hoang = 0;
-            if (!ModelState.IsValid) ViewBag.status = 0; else
+            if (!ModelState.IsValid || ViewBag.hoang == 0) ViewBag.status = 0; else
             try
             {
                 USER u = userManagement.GetByEmail(User.Identity.Name);
@@ -539,6 +542,12 @@ namespace SPM.Web.Areas.Faculty.Controllers
             List<SP_COUNT_COMMENTResult> ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
             ViewBag.listComment = ls1;
             return View(ls);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

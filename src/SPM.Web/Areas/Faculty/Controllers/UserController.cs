@@ -145,5 +145,11 @@ namespace SPM.Web.Areas.Faculty.Controllers
                 }).SingleOrDefault();
             return View(userDetail);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

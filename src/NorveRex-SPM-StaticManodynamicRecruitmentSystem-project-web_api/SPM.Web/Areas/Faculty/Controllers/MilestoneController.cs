@@ -44,5 +44,11 @@ namespace SPM.Web.Areas.Faculty.Controllers
                 }).ToList();
             return View(temp);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
