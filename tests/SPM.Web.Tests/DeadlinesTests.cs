@@ -23,6 +23,14 @@ namespace SPM.Web.Tests
         static Page AddMilestone(Site site, string c, int id, string text, string date) =>
             site.Post(c + "CreateMilstone/" + id, ("deadline.deadlineID", id.ToString()), ("milestone.milestoneDescription", text), ("milestone.endTime", date));
 
+        // deletes through the confirm page's form, as the Delete button does
+        static Page Delete(Site site, string c, string what, object id)
+        {
+            var form = site.Get(c + (what == "Deadline" ? "ConfirmDelete/" : "ConfirmDeleteMilestone/") + id).Body;
+            var token = Regex.Match(form, "__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            return site.Post(c + "Delete" + what + "/" + id, ("__RequestVerificationToken", token));
+        }
+
         [Theory]
         [InlineData(Admin)]
         [InlineData(Manager)]
@@ -40,7 +48,9 @@ namespace SPM.Web.Tests
             Assert.DoesNotContain(code, site.Get(c + "SeachingDeadline?searchCode=" + code + "&searchProgram=Software").Body);
             site.Post(c + "EditDeadline/" + id, ("deadlineID", id.ToString()), ("code", code), ("description", "Edited " + code), ("departmentID", "1"), ("programID", "1"));
             Assert.Contains("Edited " + code, site.Get(c + "DeadlineDetail/" + id).Body);
-            page = site.Get(c + "DeleteDeadline/" + id);
+            site.Get(c + "DeleteDeadline/" + id);
+            Assert.Contains("Edited " + code, site.Get(c + "DeadlineDetail/" + id).Body);
+            page = Delete(site, c, "Deadline", id);
             Assert.EndsWith("/Details", page.Url);
             Assert.DoesNotContain(code, page.Body);
         }
@@ -64,7 +74,7 @@ namespace SPM.Web.Tests
             Assert.DoesNotContain(code, site.Post(c + "Delete/" + setDay, ("id", setDay)).Body);
             Assert.Contains("cannot be deleted", site.Post(c + "Delete/" + setDay, ("id", setDay)).Body);
             Assert.Contains(code, site.Get(c + "AddSetDay").Body);
-            site.Get(c + "DeleteDeadline/" + id);
+            Delete(site, c, "Deadline", id);
         }
 
         [Theory]
@@ -81,7 +91,7 @@ namespace SPM.Web.Tests
             var page = AddMilestone(site, Admin, id, "Late " + code, days.HasValue ? Day(days.Value) : "");
             Assert.Contains(DateError, page.Body);
             Assert.DoesNotContain("Late " + code, site.Get(Admin + "DeadlineDetailFull/" + id).Body);
-            site.Get(Admin + "DeleteDeadline/" + id);
+            Delete(site, Admin, "Deadline", id);
         }
 
         [Theory]
@@ -102,9 +112,11 @@ namespace SPM.Web.Tests
             Assert.Contains("must stay after the milestone before it", page.Body);
             page = site.Post(c + "EditMilestone/" + early, ("milestoneID", early), ("deadlineID", olderId.ToString()), ("milestoneDescription", "Moved " + older), ("endTime", Day(20)));
             Assert.Contains("Moved " + older, page.Body);
-            Assert.DoesNotContain("Moved " + older, site.Get(c + "DeleteMilestone/" + early).Body);
-            site.Get(c + "DeleteDeadline/" + olderId);
-            site.Get(c + "DeleteDeadline/" + newerId);
+            site.Get(c + "DeleteMilestone/" + early);
+            Assert.Contains("Moved " + older, site.Get(c + "DeadlineDetailFull/" + olderId).Body);
+            Assert.DoesNotContain("Moved " + older, Delete(site, c, "Milestone", early).Body);
+            Delete(site, c, "Deadline", olderId);
+            Delete(site, c, "Deadline", newerId);
         }
 
         [Theory]
@@ -115,7 +127,7 @@ namespace SPM.Web.Tests
             var site = LogIn(c);
             var page = site.Post(c + "Create", ("code", "SE2027"), ("description", "Copy"), ("departmentID", "1"), ("programID", "1"));
             Assert.Contains("This code already exists", page.Body);
-            Assert.Contains("cannot be deleted", site.Get(c + "DeleteDeadline/1").Body);
+            Assert.Contains("cannot be deleted", Delete(site, c, "Deadline", 1).Body);
             Assert.Contains("SE2027", site.Get(c + "Details").Body);
         }
 

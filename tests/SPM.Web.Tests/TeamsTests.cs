@@ -33,6 +33,7 @@ namespace SPM.Web.Tests
             site.Post(p + "ChangeLeader/1300", ("mId", "1300"));
             page = site.Post(p + "DeleteMembers/1300");
             Assert.Contains("<td>Ada Teamlead</td><td>Empty</td>", page.Body);
+            Assert.Contains("Nothing was chosen", site.Get(p + "DeleteMembers/1300").Body);
             Assert.Contains("Project teams", site.Get(p + "IndexListTeamMembers").Body);
         }
 
@@ -84,6 +85,7 @@ namespace SPM.Web.Tests
             Assert.Contains("Revoke", site.Get(p + "DeletePermission/1302").Body);
             page = site.Post(p + "DeletePermission/1302");
             Assert.Contains("<td>Dormitory energy meter</td><td>Web application</td><td>Approved</td><td>Empty</td>", page.Body);
+            Assert.Contains("Nothing was chosen", site.Get(p + "DeletePermission/1302").Body);
         }
 
         [Theory, InlineData("Admin", "ReportDetailFaculty?reportID=1300&amp;projectID=1302"), InlineData("Manager", "ReportDetail/1300")]

@@ -329,6 +329,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             return View(milestone);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteMilestone(int id)
         {
             var lst = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
@@ -437,6 +438,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             return RedirectToAction("Details");
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteDeadline(int id)
         {
             var listIsDeleted = ctx.SP_CHECK_DEADLINE_IS_ABLE_TO_DELETED(id).ToList();
@@ -573,6 +575,12 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 return View("ErrorDeleteSetday");
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
         }
     }
 

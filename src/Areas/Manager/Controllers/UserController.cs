@@ -164,5 +164,11 @@ namespace SPM.Web.Areas.Manager.Controllers
 
             return View(detailinfor);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

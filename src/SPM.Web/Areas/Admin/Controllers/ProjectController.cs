@@ -237,6 +237,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         public ActionResult DeleteMembers(int? id)
         {
             var model = ctx.TEAM_ROLEs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+            if (model == null) return View("ErrorNullID");
             SetRoleCommentModel src = new SetRoleCommentModel();
             src.id = model.PROJECT_ID;
             return PartialView("DeleteMembers", src);
@@ -366,6 +367,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 return View("ErrorNullID");
             }
             var model = ctx.PERMISSION_OF_COMMENTs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+            if (model == null) return View("ErrorNullID");
             SetRoleCommentModel src = new SetRoleCommentModel();
             src.pid = model.PROJECT_ID;
             return PartialView("DeletePermission", src);

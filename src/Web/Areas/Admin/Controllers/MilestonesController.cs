@@ -314,6 +314,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         /// </summary>
         /// <param name="id">milestone id</param>
         /// <returns>view delatilfulldeadlinemilestone</returns>
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteMilestone(int id)
         {
             var idMile = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
@@ -442,6 +443,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             deadline.DEADLINE_ID = System.Convert.ToInt32(model.deadlineID.ToString());
             return RedirectToAction("Details");
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteDeadline(int id)
         {
             var checkDeadline = ctx.SP_CHECK_DEADLINE_IS_ABLE_TO_DELETED(id).ToList();

@@ -750,6 +750,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             else
             {
                 var permision = ctx.PERMISSION_OF_COMMENTs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+                if (permision == null) return View("ErrorNullID");
                 var sp = new SetRoleCommentManagerModel();
                 sp.pid = permision.PROJECT_ID;
                 return PartialView("DeletePermission", sp);
@@ -949,6 +950,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         {
 
             var permision = ctx.TEAM_ROLEs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+            if (permision == null) return View("ErrorNullID");
             var sp = new SetRoleCommentManagerModel();
             sp.id = permision.PROJECT_ID;
             return PartialView("DeleteMembers", sp);
@@ -1018,5 +1020,11 @@ namespace SPM.Web.Areas.Manager.Controllers
             return Json(new SelectList(result, "USER_ID", "FULL_NAME"), JsonRequestBehavior.AllowGet);
         }
         #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

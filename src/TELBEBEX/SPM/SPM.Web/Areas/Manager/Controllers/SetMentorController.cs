@@ -110,7 +110,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             }
             catch
             {
-                
+                ViewBag.status = 0;
             }
             #endregion
             #region Phần code để load lại dữ liệu của trang , mỗi lần có thao tác gì đó cần xem lại viewData
@@ -162,6 +162,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 return View("ErrorNullID");
             }
             MENTOR existingMentor = ctx.MENTORs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+            if (existingMentor == null) return View("ErrorNullID");
             DeleteMentorManager mentor = new DeleteMentorManager();
             mentor.pid = existingMentor.PROJECT_ID;
            
@@ -255,6 +256,12 @@ namespace SPM.Web.Areas.Manager.Controllers
             return View("SetMentorCustom", viewModel);
             #endregion
 
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }
