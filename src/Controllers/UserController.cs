@@ -80,7 +80,7 @@ namespace SPM.Web.Controllers
         String Password = "<SMTP_PASSWORD>";
                // Sending E-mail
 String from = "account@mail.example";
-        String to = email;
+        String to = model.Email;
         String emailToSend = email;
         // smtp settings
         var loginInfo = new NetworkCredential(Gmail, Password);
@@ -96,6 +96,8 @@ String from = "account@mail.example";
         msg.Body = "Your new password is "+ password;
         msg.To.Add(to);
         smtpClient.Send(msg);
+        msg.Dispose();
+        smtpClient.Dispose();
 
 
                 return View("ForgotPassSuccessful");
