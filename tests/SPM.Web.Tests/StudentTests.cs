@@ -68,6 +68,8 @@ namespace SPM.Web.Tests
                     ("deadId", "1"), ("memberEmail", "student@spm.local"), ("memberEmail", "student2@spm.local"), ("objective", "3"));
                 Assert.Contains("Edit project is successful", page.Body);
             }
+            Assert.Contains("for Student users only", Site.LogIn("student3@spm.local").Post(P + "Edit/" + id, ("pId", id), ("projectName", "Not mine"),
+                ("projectAbstract", "New"), ("projectType", "3"), ("deadId", "1"), ("memberEmail", "student3@spm.local"), ("objective", "3")).Body);
             var body = site.Get(P + "PostCommentFunction/" + id).Body;
             Assert.Contains("<h2>" + name + "b</h2>", body);
             Assert.Contains("<td>Sam Student. Sara Student. </td>", body);
@@ -82,6 +84,14 @@ namespace SPM.Web.Tests
             Assert.Contains("Required", page.Body);
             Assert.Contains("value=\"3\" checked", page.Body);
             Assert.Equal("/Student/General/NotFound", site.Get(P + "Edit").Url);
+        }
+
+        [Fact]
+        public void ObjectiveWithFilesIsKeptAndTheFormSaysSo() // rows: tests/seed_student.sql
+        {
+            var page = Site.LogIn("student@spm.local").Post(P + "Edit/1700", ("pId", "1700"), ("projectName", "Project with a filed objective"), ("projectAbstract", "A"),
+                ("projectType", "1"), ("deadId", "1"), ("memberEmail", "student@spm.local"), ("objective", "1"), ("objective", "2"), ("objective", "4"));
+            Assert.Contains("An objective that has files cannot be removed", page.Body);
         }
 
         [Theory]
@@ -123,6 +133,10 @@ namespace SPM.Web.Tests
             Assert.Contains("File Name do not allow special characters.", page.Body);
             Assert.Contains(href, page.Body);
             Assert.Equal("my work", site.Get(href).Body);
+            Assert.Contains("for Student users only", Upload(Site.LogIn("student3@spm.local"), id, "other.txt", "not mine").Body);
+            Assert.Equal("my work", site.Get(href).Body);
+            page = Upload(site, id, "page.aspx", "<%= 1 + 1 %>");
+            Assert.Equal("<%= 1 + 1 %>", site.Get(Regex.Match(page.Body, "href=\"(/Upload_File/[^\"]+)\"").Groups[1].Value).Body);
             Assert.Contains("Please chose file to upload", site.Post(P + "PostCommentFunction/" + id).Body);
         }
 
@@ -143,6 +157,9 @@ namespace SPM.Web.Tests
             var page = site.Post(P + "ReportProjectProgress", ("projectID", id), ("title", "R " + name), ("contents", "Done a lot"), ("progressID", "3"));
             var rid = Regex.Match(page.Body, "ReportDetail/(\\d+)\">R " + name).Groups[1].Value;
             Assert.NotEqual("", rid);
+            Assert.Contains("for Student users only", Site.LogIn("student3@spm.local").Post(P + "ReportProjectProgress", ("projectID", id), ("title", "Not mine " + name),
+                ("contents", "x"), ("progressID", "1")).Body);
+            Assert.DoesNotContain("Not mine " + name, site.Get(P + "ListOfReports").Body);
             Assert.Contains("R " + name, site.Get(P + "SearchListOfReports?searchProjectName=" + Uri.EscapeDataString(name) + "&searchProgress=75").Body);
             Assert.DoesNotContain("R " + name, site.Get(P + "SearchListOfReports?searchProjectName=" + Uri.EscapeDataString(name) + "&searchProgress=100").Body);
             var detail = site.Get(P + "ReportDetail/" + rid).Body;

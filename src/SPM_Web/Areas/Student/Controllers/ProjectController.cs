@@ -153,6 +153,10 @@ namespace SPM.Web.Areas.Student.Controllers
 
             var user = userManager.GetByEmail(User.Identity.Name);
             var proById = proManager.GetById(id.Value);
+            if (proById == null)
+            {
+                return RedirectToAction("NotFound", "General", new { area = "Student" });
+            }
 
             if (user.USER_ID != proById.USER_ID.Value)
             {
@@ -237,6 +241,10 @@ namespace SPM.Web.Areas.Student.Controllers
                 }
 
                 PROJECT project = proManager.GetById(projectModel.pId);
+                if (project.USER_ID != userManager.GetByEmail(User.Identity.Name).USER_ID)
+                {
+                    return View("Error404");
+                }
 
                 if (ViewBag.teamMemberExist == 0)
                 {
@@ -302,6 +310,7 @@ namespace SPM.Web.Areas.Student.Controllers
                     var d = ctx.PROJECT_OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == item && p.PROJECT_ID == projectModel.pId);
                     if (ctx.NEEDEDFILEs.Where(p => p.PROJECT_OBJECTIVE_ID == d.PROJECT_OBJECTIVE_ID).FirstOrDefault() != null)
                     {
+                        ModelState.AddModelError("objective", "An objective that has files cannot be removed");
                         return PartialView("Edit", projectModel);
                     }
                     ctx.PROJECT_OBJECTIVEs.DeleteOnSubmit(d);
@@ -466,6 +475,10 @@ namespace SPM.Web.Areas.Student.Controllers
         public ActionResult PostCommentFunction(HttpPostedFileBase file, int id)
         {
             var pro = proManager.GetById(id);
+            if (userManager.GetByEmail(User.Identity.Name).USER_ID != pro.USER_ID.Value)
+            {
+                return View("Error404");
+            }
             #region Upload File
             if (file == null)
             {
@@ -694,6 +707,10 @@ namespace SPM.Web.Areas.Student.Controllers
         public ActionResult ReportProjectProgress(SPM.Web.Areas.Faculty.Models.ReportModel report)
         {
             var user = userManager.GetByEmail(User.Identity.Name);
+            if (!ctx.SP_GET_ALL_PROJECT_BY_STUDENT_EMAIL(User.Identity.Name).Any(p => p.PROJECT_ID == report.projectID))
+            {
+                return View("Error404");
+            }
             REPORT rp = new REPORT();
             rp.USER_ID = user.USER_ID;
             rp.PROJECT_ID = report.projectID;
