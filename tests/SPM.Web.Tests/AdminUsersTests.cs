@@ -96,11 +96,11 @@ namespace SPM.Web.Tests
             Assert.Contains(text, admin.Get(path).Body);
         }
 
-        // An .xlsx whose Sheet1 holds the rows: a DateTime is a date cell, anything else a text cell.
+        // An .xlsx whose Sheet1 holds the rows: a DateTime is a date cell, an int a number cell, anything else a text cell.
         private static byte[] Xlsx(params object[][] rows)
         {
             const string main = "xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"";
-            string Cell(object v) => v is DateTime d ? $"<c s=\"1\"><v>{(d - new DateTime(1899, 12, 30)).TotalDays}</v></c>" : $"<c t=\"inlineStr\"><is><t>{v}</t></is></c>";
+            string Cell(object v) => v is DateTime d ? $"<c s=\"1\"><v>{(d - new DateTime(1899, 12, 30)).TotalDays}</v></c>" : v is int n ? $"<c><v>{n}</v></c>" : $"<c t=\"inlineStr\"><is><t>{v}</t></is></c>";
             var parts = new Dictionary<string, string>
             {
                 ["xl/workbook.xml"] = $"<workbook {main} xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
@@ -134,7 +134,9 @@ namespace SPM.Web.Tests
         {
             Assert.Contains("name=\"excelFile\"", admin.Get("/Admin/User/Import").Body);
             string first = SheetEmail(), second = SheetEmail();
-            var done = Import(Row(first), Row(second, "0901100201"));
+            var numberIds = Row(second, "0901100201");
+            numberIds[5] = 1; numberIds[6] = 4; numberIds[7] = 1; // ids typed as numbers
+            var done = Import(Row(first), numberIds);
             Assert.Contains("Imported users", done.Body);
             Assert.Contains(first, done.Body);
             Assert.Contains(second, done.Body);

@@ -67,9 +67,14 @@ namespace SPM.Web.Tests
             Assert.Matches(code + "</td><td>Test " + code + "</td><td>4<", page.Body);
             Assert.DoesNotContain(code, site.Get(c + "AddSetDay").Body);
             var setDay = Regex.Match(page.Body, code + @"</td>.*?EditSetDay/(\d+)").Groups[1].Value;
+            var (code2, id2, _) = Create(site, c);
+            var other = Regex.Match(site.Post(c + "AddSetDay", ("deadlineId", id2.ToString()), ("numberofDay", "3")).Body, code2 + @"</td>.*?EditSetDay/(\d+)").Groups[1].Value;
             Assert.Contains("value=\"" + id + "\"", site.Get(c + "EditSetDay/" + setDay).Body);
+            site.Get(c + "EditSetDay/" + other); // a second edit form open at the same time
             page = site.Post(c + "EditSetDay", ("setDayID", setDay), ("deadlineId", id.ToString()), ("daysend", "6"));
             Assert.Matches(code + "</td><td>Test " + code + "</td><td>6<", page.Body);
+            site.Post(c + "Delete/" + other, ("id", other));
+            Delete(site, c, "Deadline", id2);
             Assert.Contains("6 days ahead", site.Get(c + "Delete/" + setDay).Body);
             Assert.DoesNotContain(code, site.Post(c + "Delete/" + setDay, ("id", setDay)).Body);
             Assert.Contains("cannot be deleted", site.Post(c + "Delete/" + setDay, ("id", setDay)).Body);

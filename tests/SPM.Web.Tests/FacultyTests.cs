@@ -65,6 +65,7 @@ namespace SPM.Web.Tests
             var site = Site.LogIn(F);
             Assert.Contains("Faculty comment wall", site.Get("/Faculty/Project/ListProjectForComment").Body);
             site.Get("/Faculty/Project/PostCommentFunction/1601");
+            site.Get("/Faculty/Project/CheckDuplication/1603"); // another project's duplication check, opened in another tab
             var text = "Clear plan, keep going " + Guid.NewGuid().ToString("N");
             Assert.Contains("Your comment is posted.", site.Post("/Faculty/Project/PostComment", ("commentContent", text)).Body);
             Assert.Contains(text, site.Get("/Faculty/Project/PostCommentFunction/1601").Body);

@@ -108,14 +108,15 @@ namespace SPM.Web.Tests
         }
 
         [Theory]
-        [InlineData(Admin, 1204, "<h2>Quantum shelf sorting robot</h2>", "/Upload_File/pubtest1204.pdf")]
-        [InlineData(Manager, 1205, "<h2>Quantum shelf sorting drone</h2>", "<td>none</td>")]
-        public void CommentIsPostedAndATooShortOneRefused(string area, int id, string name, string file)
+        [InlineData(Admin, 1204, "<h2>Quantum shelf sorting robot</h2>", "/Upload_File/pubtest1204.pdf", 1205)]
+        [InlineData(Manager, 1205, "<h2>Quantum shelf sorting drone</h2>", "<td>none</td>", 1204)]
+        public void CommentIsPostedAndATooShortOneRefused(string area, int id, string name, string file, int other)
         {
             var site = As(area);
             var page = site.Get(area + "PostCommentFunction/" + id);
             Assert.Contains(name, page.Body);
             Assert.Contains(file, page.Body);
+            site.Get(area + "CheckDuplication/" + other); // another project's duplication check, opened in another tab
             var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.Contains("must be at least 10", site.Post(area + "PostComment", ("commentContent", tag)).Body);
             Assert.Contains("Review " + tag + " is fine", site.Post(area + "PostComment", ("commentContent", "Review " + tag + " is fine")).Body);

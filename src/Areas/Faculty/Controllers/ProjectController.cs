@@ -143,7 +143,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
         public ActionResult CheckDuplication(int id)
         {
 
-            Session["id"] = id;
+            Session["duplicationId"] = id;
             PROJECT project = proManagement.GetById(id);
             if (project.CHECKED == 1)
                 return RedirectToAction("ShowDuplicationResult");
@@ -173,7 +173,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
         public ActionResult ShowDuplicationResult()
         {
 
-            String s = Session["id"].ToString();
+            String s = Session["duplicationId"].ToString();
             int id = int.Parse(s);
             List<SPM.Web.Areas.Faculty.Models.DuplicationResult> ls = (from list in ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id)
                                                                        select new SPM.Web.Areas.Faculty.Models.DuplicationResult

@@ -802,7 +802,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult CheckDuplication(int id)
         {
-            Session["id"] = id;
+            Session["duplicationId"] = id;
 
             PROJECT proj = proManagement.GetById(id);
             if (proj.CHECKED == 1)
@@ -842,7 +842,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult ShowDuplicationResult()
         {
-            string x = Session["id"].ToString();
+            string x = Session["duplicationId"].ToString();
             int id = int.Parse(x);
             var interestingFields = ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id);
             List<DuplicationResult> model = interestingFields.Select
@@ -969,6 +969,12 @@ namespace SPM.Web.Areas.Admin.Controllers
         }
 
         #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 
 }

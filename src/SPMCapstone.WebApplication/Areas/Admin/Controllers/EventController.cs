@@ -166,5 +166,11 @@ namespace SPM.Web.Areas.Admin.Controllers
             }).SingleOrDefault(); ;
             return View(eventDetails);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

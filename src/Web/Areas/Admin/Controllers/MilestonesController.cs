@@ -543,7 +543,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             var editsetday = milestoneManagement.GetByIdSetDaySendMail(editModel.setDayID);
             
             editsetday.SET_DAY_ID = editModel.setDayID;
-            editsetday.DEADLINE_ID = int.Parse(TempData["deadlineId"].ToString());
+            editsetday.DEADLINE_ID = int.Parse(editModel.deadlineId);
             editsetday.DAY_TO_SEND = int.Parse(editModel.daysend);
             milestoneManagement.SaveSetDay(editsetday);
             var listsetday = milestoneManagement.GetAllSetDaySendMail();
@@ -590,6 +590,12 @@ namespace SPM.Web.Areas.Admin.Controllers
             {
                 return View("ErrorDeleteSetday");
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

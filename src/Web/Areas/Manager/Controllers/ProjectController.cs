@@ -441,7 +441,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         [HttpGet]
         public ActionResult CheckDuplication(int id)
         {
-            Session["id"] = id;
+            Session["duplicationId"] = id;
             PROJECT project = proManagement.GetById(id);
             // Check if this project was duplicated
             if (project.CHECKED == 1) return RedirectToAction("ShowDuplicationResult");
@@ -476,7 +476,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult ShowDuplicationResult()
         {
 
-            string x = Session["id"].ToString();
+            string x = Session["duplicationId"].ToString();
             int id = int.Parse(x);
 
             var dataDuplicationForView = (from list in ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id)

@@ -16,7 +16,9 @@ namespace SPM.Web.Areas.CustomAuthorize
                 return false;
             }
 
-            var userInfo = ctx.SP_GET_ROLE_BY_EMAIL(httpContext.User.Identity.Name).ToList().SingleOrDefault();
+            SPMDataClassDataContext db = ctx;
+            var userInfo = db.SP_GET_ROLE_BY_EMAIL(httpContext.User.Identity.Name).ToList().SingleOrDefault();
+            db.Dispose();
             if (userInfo != null && userInfo.ROLE_NAME == "Admin")
             {
                 return true;

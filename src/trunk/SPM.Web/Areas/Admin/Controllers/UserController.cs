@@ -485,9 +485,9 @@ namespace SPM.Web.Areas.Admin.Controllers
                         userinfor.workPlace = userTable.Rows[i].Field<string>("WORK_PLACE");
                         userinfor.email = userTable.Rows[i].Field<string>("EMAIL");
                         userinfor.phoneNumber = userTable.Rows[i].Field<string>("PHONE_NUMBER");
-                        userinfor.departmentId = int.Parse(userTable.Rows[i].Field<string>("DEPARTMENT_ID"));
-                        userinfor.roleId = int.Parse(userTable.Rows[i].Field<string>("ROLE_ID"));
-                        userinfor.programId = int.Parse(userTable.Rows[i].Field<string>("PROGRAM_ID"));
+                        userinfor.departmentId = Convert.ToInt32(userTable.Rows[i]["DEPARTMENT_ID"]);
+                        userinfor.roleId = Convert.ToInt32(userTable.Rows[i]["ROLE_ID"]);
+                        userinfor.programId = Convert.ToInt32(userTable.Rows[i]["PROGRAM_ID"]);
                         userinfor.passWord = userTable.Rows[i].Field<string>("PASSWORD");
                         importEmails[i] = userinfor.email;
                         importPhones[i] = userinfor.phoneNumber;
@@ -513,9 +513,9 @@ namespace SPM.Web.Areas.Admin.Controllers
                                         userinfor.workPlace = userTable.Rows[i].Field<string>("WORK_PLACE");
                                         userinfor.email = userTable.Rows[i].Field<string>("EMAIL");
                                         userinfor.phoneNumber = userTable.Rows[i].Field<string>("PHONE_NUMBER");
-                                        userinfor.departmentId = int.Parse(userTable.Rows[i].Field<string>("DEPARTMENT_ID"));
-                                        userinfor.roleId = int.Parse(userTable.Rows[i].Field<string>("ROLE_ID"));
-                                        userinfor.programId = int.Parse(userTable.Rows[i].Field<string>("PROGRAM_ID"));
+                                        userinfor.departmentId = Convert.ToInt32(userTable.Rows[i]["DEPARTMENT_ID"]);
+                                        userinfor.roleId = Convert.ToInt32(userTable.Rows[i]["ROLE_ID"]);
+                                        userinfor.programId = Convert.ToInt32(userTable.Rows[i]["PROGRAM_ID"]);
                                         userinfor.passWord = userTable.Rows[i].Field<string>("PASSWORD");
                                         String encryptPassword = ComputeHash(userinfor.passWord, new MD5CryptoServiceProvider());
                                         listImport.Add(userinfor); 
@@ -629,6 +629,12 @@ namespace SPM.Web.Areas.Admin.Controllers
                                            program = infor.PROGRAM_NAME
                                        }).SingleOrDefault();
             return View(detail);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ctx.Dispose();
+            base.Dispose(disposing);
         }
 
         
