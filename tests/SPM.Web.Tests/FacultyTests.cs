@@ -125,6 +125,8 @@ namespace SPM.Web.Tests
             var title = "Mentor notes " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var list = site.Post("/Faculty/Project/ReportInstructionProgress", ("projectID", "1600"), ("title", title), ("contents", "The team is on track."), ("progressID", "3"));
             Assert.Equal("/Faculty/Project/ListOfReports", list.Url);
+            Assert.Contains("for Faculty users only", Site.LogIn(F2).Post("/Faculty/Project/ReportInstructionProgress", ("projectID", "1600"), ("title", "Not mine " + title),
+                ("contents", "x"), ("progressID", "1")).Body);
             var id = Regex.Match(list.Body, "ReportDetail/(\\d+)\">" + title).Groups[1].Value;
             Assert.Contains(title, site.Get("/Faculty/Project/SearchListOfReports?searchProjectName=status+board&searchProgress=75").Body);
             Assert.Contains("The team is on track.", site.Get("/Faculty/Project/ReportDetail/" + id).Body);

@@ -325,6 +325,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
         public ActionResult ReportInstructionProgress(SPM.Web.Areas.Faculty.Models.ReportModel report)
         {
             USER user = userManagement.GetByEmail(User.Identity.Name);
+            if (!ctx.SP_GET_ALL_PROJECT_BY_FACULTY_EMAIL_FOR_REPORT(User.Identity.Name).Any(p => p.PROJECT_ID == report.projectID))
+                return View("Error404"); //only on a project of the form's list
             REPORT instructorReport = new REPORT();
 
             instructorReport.USER_ID = user.USER_ID;
