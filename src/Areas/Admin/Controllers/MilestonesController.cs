@@ -108,7 +108,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             var listCode = ctx.DEADLINEs.Select(dead => dead.CODE).ToList();
             foreach (var code in listCode)
             {
-                if (code.ToString().Equals(milestone.code))
+                if (code.Equals(milestone.code))
                 {
                     ViewBag.code = -1;
                     return View("Create");
@@ -434,13 +434,13 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpPost]
         public ActionResult EditDeadline(DeadlineModels model)
         {
-            DEADLINE deadline = deadlineManagement.GetById(System.Convert.ToInt32(model.deadlineID.ToString()));
+            DEADLINE deadline = deadlineManagement.GetById(model.deadlineID);
             deadline.CODE = model.code;
             deadline.DEPARTMENT_ID = model.departmentID;
             deadline.PROGRAM_ID = model.programID;
             deadline.DESCRIPTION = model.description;
             deadlineManagement.Save(deadline);
-            deadline.DEADLINE_ID = System.Convert.ToInt32(model.deadlineID.ToString());
+            deadline.DEADLINE_ID = model.deadlineID;
             return RedirectToAction("Details");
         }
         [HttpPost, ValidateAntiForgeryToken]

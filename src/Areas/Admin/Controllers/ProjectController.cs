@@ -55,7 +55,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 if (i.TEAM_MEMBER == null)
                     i.TEAM_MEMBER = "Empty";
                 else
-                    i.TEAM_MEMBER = dimData(i.TEAM_MEMBER.ToString());
+                    i.TEAM_MEMBER = dimData(i.TEAM_MEMBER);
             }
 
             var listProject = listPermission.Select(listpermission => new TeamMembersModel()
@@ -68,8 +68,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 teamMembers = listpermission.TEAM_MEMBER
 
             }).ToList();
-            ActionResult result = PartialView(listProject);
-            return result;
+            return PartialView(listProject);
         }
         /// <summary>
         /// Functions Change Members of team ID
@@ -256,8 +255,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             {
                 SetNotification("Delete members is fail", NotificationEnumeration.Error);
             }
-            ActionResult result = PartialView("IndexListTeamMembers");
-            return result;
+            return PartialView("IndexListTeamMembers");
         }
 
         #endregion
@@ -342,8 +340,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 {
                     SetNotification("Set members is failed", NotificationEnumeration.Error);
                 }
-                ActionResult result = RedirectToActionPermanent("ListTeamMembers");
-                return result;
+                return RedirectToActionPermanent("ListTeamMembers");
             }
             else
             {
@@ -387,8 +384,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             {
                 SetNotification("Delete permission is fail", NotificationEnumeration.Error);
             }
-            ActionResult result = PartialView("IndexListPermissionComment");
-            return result;
+            return PartialView("IndexListPermissionComment");
         }
 
         [OutputCache(Duration = 0)]
@@ -443,8 +439,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 {
                     SetNotification("Set permission is failed", NotificationEnumeration.Error);
                 }
-                ActionResult result = RedirectToActionPermanent("ListPermissionComment");
-                return result;
+                return RedirectToActionPermanent("ListPermissionComment");
             }
         }
 
@@ -490,8 +485,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             model.detaisProject.status = projects.status;
             model.detaisProject.uploadFile = projects.uploadFile;
             model.detaisProject.uploadDate = projects.uploadDate;
-            var result = View("PostCommentFunction", model);
-            return result;
+            return View("PostCommentFunction", model);
         }
 
         public ActionResult PostComment(PostCommentModel pcm)
@@ -549,8 +543,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             model.detaisProject.code = projects.code;
             model.detaisProject.status = projects.status;
             model.detaisProject.uploadFile = projects.uploadFile;
-            var result = PartialView("ListComment", model.listListComment);
-            return result;
+            return PartialView("ListComment", model.listListComment);
         }
         #endregion
 
@@ -842,8 +835,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult ShowDuplicationResult()
         {
-            string x = Session["duplicationId"].ToString();
-            int id = int.Parse(x);
+            int id = int.Parse(Session["duplicationId"].ToString());
             var interestingFields = ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id);
             List<DuplicationResult> model = interestingFields.Select
                 (x1 => new DuplicationResult()
@@ -883,7 +875,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 if (i.NAME_FACULTY == null)
                     i.NAME_FACULTY = "Empty";
                 else
-                    i.NAME_FACULTY = dimData(i.NAME_FACULTY.ToString());
+                    i.NAME_FACULTY = dimData(i.NAME_FACULTY);
             }
             var list = listPermission.Select(listpermission => new PermissionCommentModel()
             {
@@ -893,8 +885,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 statusProject = listpermission.STATUS_NAME,
                 nameFaculty = listpermission.NAME_FACULTY
             }).ToList();
-            ActionResult result = PartialView(list);
-            return result;
+            return PartialView(list);
         }
         #endregion
 

@@ -26,7 +26,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
 
         public ActionResult Index()
         {
-            int userId = Convert.ToInt32(userManager.GetByEmail(User.Identity.Name).USER_ID);
+            int userId = userManager.GetByEmail(User.Identity.Name).USER_ID;
 
 
             List<MilestoneForFaculty> temp = ctx.SP_GET_DEADLINE_FOR_FACULTY_BY_FACULTY_ID(userId)

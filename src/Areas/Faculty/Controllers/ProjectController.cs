@@ -110,7 +110,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
         {
             try
             {
-                string id = Request["projectID"].ToString();
+                string id = Request["projectID"];
                 int proId = int.Parse(id);
                 PROJECT project = proManagement.GetById(proId);
                 if (ctx.SP_CHECK_FACULTY_HAVE_PERMISSION_MENTOR(proId, User.Identity.Name).Count() == 0) throw new UnauthorizedAccessException(); //only a mentor of the project changes its status
@@ -136,8 +136,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
                         }).ToList();
             ViewBag.listStatusBag = new SelectList(ctx.STATUS.Select(STATUS => STATUS), "STATUS_ID", "STATUS_NAME");
             ViewBag.listComment = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ActionResult rs = View("ListProjectsByEmail", new SPM.Web.Areas.Faculty.Models.SearchProjectByFacultyEmailModel { list = list });
-            return rs;
+            return View("ListProjectsByEmail", new SPM.Web.Areas.Faculty.Models.SearchProjectByFacultyEmailModel { list = list });
         }
         [HttpGet]
         public ActionResult CheckDuplication(int id)
@@ -453,8 +452,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
             viewModel.detaisProject.statusId = detailInformation.statusId;
             viewModel.detaisProject.uploadFile = detailInformation.uploadFile;
             
-            ActionResult rs = View("PostCommentFunction", viewModel);
-            return rs;
+            return View("PostCommentFunction", viewModel);
         }
         public ActionResult PostComment(SPM.Web.Areas.Faculty.Models.PostCommentFacultyModel pcm)
         {
@@ -524,8 +522,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
             var lsStatus = ctx.SP_GET_ALL_STATUS();
             ViewBag.listProjectStatusBag = new SelectList(lsStatus, "STATUS_ID", "STATUS_NAME");
 
-            ActionResult rs = PartialView("ListComment", viewModel.listListComment);
-            return rs;
+            return PartialView("ListComment", viewModel.listListComment);
         }
         //method for admin to comment on project
         public ActionResult ListProjectForComment()

@@ -123,7 +123,7 @@ namespace SPM.Web.Areas.Manager.Controllers
 
             foreach (var item in code)
             {
-                if (item.ToString().Equals(milestone.code))
+                if (item.Equals(milestone.code))
                 {
                     ViewBag.code = -1;
                     return View("Create");
@@ -427,13 +427,13 @@ namespace SPM.Web.Areas.Manager.Controllers
         [HttpPost]
         public ActionResult EditDeadline(DeadlineModels model)
         {
-            var deadline = deadlineManagement.GetById(Convert.ToInt32(model.deadlineID.ToString()));
+            var deadline = deadlineManagement.GetById(model.deadlineID);
             deadline.CODE = model.code;
             deadline.DEPARTMENT_ID = model.departmentID;
             deadline.PROGRAM_ID = model.programID;
             deadline.DESCRIPTION = model.description;
             deadlineManagement.Save(deadline);
-            deadline.DEADLINE_ID = Convert.ToInt32(model.deadlineID.ToString());
+            deadline.DEADLINE_ID = model.deadlineID;
             var id = deadline.DEADLINE_ID;
             return RedirectToAction("Details");
         }

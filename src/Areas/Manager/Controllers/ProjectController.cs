@@ -311,8 +311,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         #region detail comment
         public ActionResult GetData()
         {
-            string x = Session["id"].ToString();
-            int id = int.Parse(x);
+            int id = int.Parse(Session["id"].ToString());
             var list = ctx.SP_GET_COMMENT_CONTENT_BY_PROJECT_ID_TEST(id);
             return Json(list, JsonRequestBehavior.AllowGet);
         }
@@ -362,8 +361,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             listcmt.detaisProject.uploadFile = dataDetails.uploadFile;
             listcmt.detaisProject.uploadDate = dataDetails.uploadDate;
 
-            ActionResult a = View("PostCommentFunction", listcmt);
-            return a;
+            return View("PostCommentFunction", listcmt);
         }
         /// <summary>
         /// post comment
@@ -427,8 +425,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             listcmt.detaisProject.status = dataDetails.status;
             listcmt.detaisProject.uploadFile = dataDetails.uploadFile;
 
-            ActionResult a = PartialView("ListComment", listcmt.listListComment);
-            return a;
+            return PartialView("ListComment", listcmt.listListComment);
         }   
         #endregion
 
@@ -476,8 +473,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult ShowDuplicationResult()
         {
 
-            string x = Session["duplicationId"].ToString();
-            int id = int.Parse(x);
+            int id = int.Parse(Session["duplicationId"].ToString());
 
             var dataDuplicationForView = (from list in ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id)
 
@@ -579,7 +575,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 if (item.TEAM_MEMBER == null)
                     item.TEAM_MEMBER = "Empty";
                 else
-                item.TEAM_MEMBER = dimData(item.TEAM_MEMBER.ToString());
+                item.TEAM_MEMBER = dimData(item.TEAM_MEMBER);
             }
             var listPermission = (from listpermission in List
                                   select new TeamMembersManagerModel
@@ -593,8 +589,7 @@ namespace SPM.Web.Areas.Manager.Controllers
 
                                   }).ToList();
 
-            ActionResult q = PartialView(listPermission);
-            return q;
+            return PartialView(listPermission);
         }
         #endregion
 
@@ -653,7 +648,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             ViewBag.listmemberBagB = new SelectList(listMember2, "USER_ID", "FULL_NAME");
 
 
-            int idB = int.Parse(cm.lead2.ToString());
+            int idB = int.Parse(cm.lead2);
             var count = ctx.TEAM_ROLEs.Where(members => members.PROJECT_ID == idB).Count();
 
             string mb1 = cm.memberChange1;
@@ -674,8 +669,8 @@ namespace SPM.Web.Areas.Manager.Controllers
                 }
                 else
                 {
-                    var cmtm = ctx.SP_CHANGE_MEMBER_TEAMS(int.Parse(cm.lead1.ToString()),
-                        int.Parse(cm.lead2.ToString()),
+                    var cmtm = ctx.SP_CHANGE_MEMBER_TEAMS(int.Parse(cm.lead1),
+                        int.Parse(cm.lead2),
                         LEADA.USER_ID,
                         LEADB.USER_ID,
                         int.Parse(mb1));
@@ -689,8 +684,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 SetNotification("Change members is fail. Members are duplicated", NotificationEnumeration.Error, true);
             }
-            ActionResult ar = RedirectToActionPermanent("ListTeamMembers");
-            return ar;
+            return RedirectToActionPermanent("ListTeamMembers");
         }
         #endregion
 
@@ -716,7 +710,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 if (item.NAME_FACULTY == null)
                     item.NAME_FACULTY = "Empty";
                 else
-                    item.NAME_FACULTY = dimData(item.NAME_FACULTY.ToString());
+                    item.NAME_FACULTY = dimData(item.NAME_FACULTY);
             }
 
             var listPermission = (from listpermission in list
@@ -730,8 +724,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                                   }).ToList();
 
 
-            ActionResult q = PartialView(listPermission);
-            return q;
+            return PartialView(listPermission);
         }
 
 
@@ -775,8 +768,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 SetNotification("Delete permission is fail", NotificationEnumeration.Error, true);
             }
-            ActionResult ar = RedirectToActionPermanent("ListPermissionComment");
-            return ar;
+            return RedirectToActionPermanent("ListPermissionComment");
         }
         /// <summary>
         /// SetPermissionComment
@@ -974,8 +966,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 SetNotification("Delete members is fail", NotificationEnumeration.Error, true);
             }
-            ActionResult ar = RedirectToActionPermanent("ListTeamMembers");
-            return ar;
+            return RedirectToActionPermanent("ListTeamMembers");
         }
 
 

@@ -138,8 +138,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             }).ToList();
             //liệt kê những project đã setMentor (Qua procedure)
             viewModel.listMentor = listProject;
-            ActionResult result = PartialView("ListMentor", viewModel.listMentor);
-            return result;
+            return PartialView("ListMentor", viewModel.listMentor);
             #endregion
         }
 #endregion
@@ -189,8 +188,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 SetNotification("Delete mentor permission is fail", NotificationEnumeration.Error, true);
             }
 
-            var redirect = RedirectToActionPermanent("SetMentorCustom", "SetMentor");
-            return redirect;
+            return RedirectToActionPermanent("SetMentorCustom", "SetMentor");
 
 
         }

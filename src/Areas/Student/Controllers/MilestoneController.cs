@@ -25,7 +25,7 @@ namespace SPM.Web.Areas.Student.Controllers
         }
         public ActionResult Index()
         {
-            int studentID = Convert.ToInt32(userManager.GetByEmail(User.Identity.Name).USER_ID);
+            int studentID = userManager.GetByEmail(User.Identity.Name).USER_ID;
             var deadline = (from m in ctx.SP_GET_DEADLINE_FOR_STUDENT_BY_STUDEN_ID(studentID)
                 select new MilestoneForStudent
                            {
