@@ -27,7 +27,7 @@ namespace SPM.Web.Areas.Admin.Controllers
             list = new List<SelectProject>()
         };
 
-        private int MAX_Result = 10;
+        private int comparedProjectCount = 10;
         SearchReportModel viewModelReport = new SearchReportModel()
         {
             list = new List<ReportModel>()
@@ -49,8 +49,8 @@ namespace SPM.Web.Areas.Admin.Controllers
 
         public ActionResult ListTeamMembers()
         {
-            List<SP_GET_ALL_TEAM_MEMBERSResult> listPermission = ctx.SP_GET_ALL_TEAM_MEMBERS().ToList();
-            foreach (var i in listPermission)
+            List<SP_GET_ALL_TEAM_MEMBERSResult> teams = ctx.SP_GET_ALL_TEAM_MEMBERS().ToList();
+            foreach (var i in teams)
             {
                 if (i.TEAM_MEMBER == null)
                     i.TEAM_MEMBER = "Empty";
@@ -58,17 +58,17 @@ namespace SPM.Web.Areas.Admin.Controllers
                     i.TEAM_MEMBER = dimData(i.TEAM_MEMBER);
             }
 
-            var listProject = listPermission.Select(listpermission => new TeamMembersModel()
+            var teamMembers = teams.Select(team => new TeamMembersModel()
             {
-                lead = listpermission.FULL_NAME,
-                projectID = listpermission.PROJECT_ID,
-                typeproject = listpermission.PROJECT_TYPE_NAME,
-                projectName = listpermission.PROJECT_NAME,
-                statusProject = listpermission.STATUS_NAME,
-                teamMembers = listpermission.TEAM_MEMBER
+                lead = team.FULL_NAME,
+                projectID = team.PROJECT_ID,
+                typeproject = team.PROJECT_TYPE_NAME,
+                projectName = team.PROJECT_NAME,
+                statusProject = team.STATUS_NAME,
+                teamMembers = team.TEAM_MEMBER
 
             }).ToList();
-            return PartialView(listProject);
+            return PartialView(teamMembers);
         }
         /// <summary>
         /// Functions Change Members of team ID
@@ -180,8 +180,8 @@ namespace SPM.Web.Areas.Admin.Controllers
         /// <returns></returns>
         public ActionResult ChangeLeader(int id)
         {
-            SP_GET_LEADER_OF_PROJECTResult listPermission = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
-            ViewBag.leaderBag = listPermission.FULL_NAME;
+            SP_GET_LEADER_OF_PROJECTResult leader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
+            ViewBag.leaderBag = leader.FULL_NAME;
             var getMembersByProjectId =
             ctx.SP_GET_MEMBER_BY_PROJECT_ID(id);
             ViewBag.getMembersByProjectIdBag = new SelectList(getMembersByProjectId, "USER_ID", "FULL_NAME");
@@ -193,8 +193,8 @@ namespace SPM.Web.Areas.Admin.Controllers
         public ActionResult ChangeLeader(ChangeLeader cl, int id)
         {
             PROJECT project = proManagement.GetById(id);
-            SP_GET_LEADER_OF_PROJECTResult listPermission = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
-            ViewBag.leaderBag = listPermission.FULL_NAME;
+            SP_GET_LEADER_OF_PROJECTResult leader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
+            ViewBag.leaderBag = leader.FULL_NAME;
             var getMembersByProjectId =
             ctx.SP_GET_MEMBER_BY_PROJECT_ID(id);
             ViewBag.getMembersByProjectIdBag = new SelectList(getMembersByProjectId, "USER_ID", "FULL_NAME");
@@ -207,7 +207,7 @@ namespace SPM.Web.Areas.Admin.Controllers
                 project.USER_ID = cl.mId;
                 proManagement.Save(project);
                 var memberRole = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID(id, cl.mId);
-                var memberRole2 = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID_CHANGE_MEMBER(listPermission.USER_ID, id);
+                var memberRole2 = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID_CHANGE_MEMBER(leader.USER_ID, id);
 
 
                 return RedirectToActionPermanent("ListTeamMembers");
@@ -376,8 +376,8 @@ namespace SPM.Web.Areas.Admin.Controllers
         {
             try
             {
-                var members = ctx.PERMISSION_OF_COMMENTs.Where(p => p.PROJECT_ID == id);
-                ctx.PERMISSION_OF_COMMENTs.DeleteAllOnSubmit(members);
+                var permissions = ctx.PERMISSION_OF_COMMENTs.Where(p => p.PROJECT_ID == id);
+                ctx.PERMISSION_OF_COMMENTs.DeleteAllOnSubmit(permissions);
                 ctx.SubmitChanges();
             }
             catch
@@ -805,11 +805,11 @@ namespace SPM.Web.Areas.Admin.Controllers
                 int pID = proj.PROJECT_ID;
                 int typeID = Convert.ToInt32(proj.PROJECT_TYPE_ID);
                 List<PROJECT> projectToCheck = proManagement.GetProjectByIdAndType(pID, typeID).ToList();
-                MAX_Result = projectToCheck.Count();
-                string[] checkedArray = new string[MAX_Result];
-                string[] percentArray = new string[MAX_Result];
-                PROJECT[] databaseResult = new PROJECT[MAX_Result];
-                proManagement.Check(id, checkedArray, percentArray, proj, projectToCheck, databaseResult, MAX_Result);
+                comparedProjectCount = projectToCheck.Count();
+                string[] projectNames = new string[comparedProjectCount];
+                string[] percentArray = new string[comparedProjectCount];
+                PROJECT[] databaseResult = new PROJECT[comparedProjectCount];
+                proManagement.Check(id, projectNames, percentArray, proj, projectToCheck, databaseResult, comparedProjectCount);
 
                 List<DuplicateProjectModel> model = databaseResult
                        .Select(a =>
@@ -820,7 +820,7 @@ namespace SPM.Web.Areas.Admin.Controllers
 
                            }).ToList();
 
-                ViewBag.Content = checkedArray.ToList();
+                ViewBag.Content = projectNames.ToList();
                 ViewBag.Percent = percentArray.ToList();
                 ViewBag.Duplicate = databaseResult;
                 return View(model);
@@ -836,15 +836,15 @@ namespace SPM.Web.Areas.Admin.Controllers
         public ActionResult ShowDuplicationResult()
         {
             int id = int.Parse(Session["duplicationId"].ToString());
-            var interestingFields = ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id);
-            List<DuplicationResult> model = interestingFields.Select
-                (x1 => new DuplicationResult()
+            var duplicationResults = ctx.SP_GET_DUPLICATION_RESULT_BY_PROJECT_ID(id);
+            List<DuplicationResult> model = duplicationResults.Select
+                (result => new DuplicationResult()
                 {
-                    percent = Convert.ToDouble(x1.PERCENT),
-                    Project2_ID = x1.PROJECT_ID,
-                    Project2_Name = x1.project2_name,
-                    Project1_ID = x1.PROJECT1_ID,
-                    Project1_Name = x1.project1_name
+                    percent = Convert.ToDouble(result.PERCENT),
+                    Project2_ID = result.PROJECT_ID,
+                    Project2_Name = result.project2_name,
+                    Project1_ID = result.PROJECT1_ID,
+                    Project1_Name = result.project1_name
                 }).ToList();
             return View(model);
 

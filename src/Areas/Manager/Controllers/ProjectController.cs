@@ -25,7 +25,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         SPMDataClassDataContext ctx = new SPMDataClassDataContext();
         SearchProjectModel viewModelSearch = new SearchProjectModel { list = new System.Collections.Generic.List<SelectProject>() };
         SearchReportModel viewModelReport = new SearchReportModel { list = new System.Collections.Generic.List<ReportModel>() };
-        int MAX_Result;
+        int comparedProjectCount;
         public ProjectController(IUserManagement _userManagement, IProjectManagement _projectManagement)
         {
             userManagement = _userManagement;
@@ -250,7 +250,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         {
             try
             {
-                PROJECT user = proManagement.GetById(id);
+                PROJECT project = proManagement.GetById(id);
                 //UPDATE gia tri STATUS
                 proManagement.EditStatus(id, 1);
                 var listSearch = proManagement.GetAll();
@@ -295,7 +295,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         {
             try
             {
-                PROJECT user = proManagement.GetById(id);
+                PROJECT project = proManagement.GetById(id);
                 //update STATUS
                 proManagement.EditStatus(id, 0);
                 var listSearch = proManagement.GetAll();
@@ -331,26 +331,26 @@ namespace SPM.Web.Areas.Manager.Controllers
                 detaisProject = new DetailsInformation()
             };
             var data = ctx.SP_GET_COMMENT_CONTENT_BY_PROJECT_ID_TEST(id);
-            var dataDetails = (from ki in ctx.SP_GET_ALL_PROJECT_FOR_COMMENT_FUNCTION_TEST(id)
+            var dataDetails = (from detail in ctx.SP_GET_ALL_PROJECT_FOR_COMMENT_FUNCTION_TEST(id)
                                select new DetailsInformation
                                {
-                                   projectType = ki.PROJECT_TYPE_NAME,
-                                   projectName = ki.PROJECT_NAME,
-                                   teamName = ki.TEAM_NAME,
-                                   abstractProject = ki.PROJECT_ABSTRACT,
-                                   code = ki.CODE,
-                                   status = ki.STATUS_NAME,
-                                   uploadDate = ki.DATE_UPLOAD.Value,
-                                   uploadFile = ki.UPLOAD_FILE
+                                   projectType = detail.PROJECT_TYPE_NAME,
+                                   projectName = detail.PROJECT_NAME,
+                                   teamName = detail.TEAM_NAME,
+                                   abstractProject = detail.PROJECT_ABSTRACT,
+                                   code = detail.CODE,
+                                   status = detail.STATUS_NAME,
+                                   uploadDate = detail.DATE_UPLOAD.Value,
+                                   uploadFile = detail.UPLOAD_FILE
                                }).SingleOrDefault();
-            foreach (var kqss in data)
+            foreach (var row in data)
             {
-                var b = new ListComment();
+                var comment = new ListComment();
 
-                b.commentContent = kqss.COMMENT_CONTENT;
-                b.commentTime = kqss.COMMENT_TIME.Value;
-                b.email = kqss.EMAIL;
-                listcmt.listListComment.Add(b);
+                comment.commentContent = row.COMMENT_CONTENT;
+                comment.commentTime = row.COMMENT_TIME.Value;
+                comment.email = row.EMAIL;
+                listcmt.listListComment.Add(comment);
             }
             listcmt.detaisProject.projectType = dataDetails.projectType;
             listcmt.detaisProject.projectName = dataDetails.projectName;
@@ -396,26 +396,26 @@ namespace SPM.Web.Areas.Manager.Controllers
                 detaisProject = new DetailsInformation()
             };
             var data = ctx.SP_GET_COMMENT_CONTENT_BY_PROJECT_ID_TEST(id);
-            var dataDetails = (from ki in ctx.SP_GET_ALL_PROJECT_FOR_COMMENT_FUNCTION_TEST(id)
+            var dataDetails = (from detail in ctx.SP_GET_ALL_PROJECT_FOR_COMMENT_FUNCTION_TEST(id)
                                select new DetailsInformation
                                {
-                                   projectType = ki.PROJECT_TYPE_NAME,
-                                   projectName = ki.PROJECT_NAME,
-                                   teamName = ki.TEAM_NAME,
-                                   abstractProject = ki.PROJECT_ABSTRACT,
-                                   code = ki.CODE,
-                                   status = ki.STATUS_NAME,
-                                   uploadFile = ki.UPLOAD_FILE,
-                                   uploadDate = ki.DATE_UPLOAD.Value
+                                   projectType = detail.PROJECT_TYPE_NAME,
+                                   projectName = detail.PROJECT_NAME,
+                                   teamName = detail.TEAM_NAME,
+                                   abstractProject = detail.PROJECT_ABSTRACT,
+                                   code = detail.CODE,
+                                   status = detail.STATUS_NAME,
+                                   uploadFile = detail.UPLOAD_FILE,
+                                   uploadDate = detail.DATE_UPLOAD.Value
                                }).SingleOrDefault();
-            foreach (var kqss in data)
+            foreach (var row in data)
             {
-                var b = new ListComment();
+                var comment = new ListComment();
 
-                b.commentContent = kqss.COMMENT_CONTENT;
-                b.commentTime = kqss.COMMENT_TIME.Value;
-                b.email = kqss.EMAIL;
-                listcmt.listListComment.Add(b);
+                comment.commentContent = row.COMMENT_CONTENT;
+                comment.commentTime = row.COMMENT_TIME.Value;
+                comment.email = row.EMAIL;
+                listcmt.listListComment.Add(comment);
             }
             listcmt.detaisProject.projectType = dataDetails.projectType;
             listcmt.detaisProject.projectName = dataDetails.projectName;
@@ -448,13 +448,13 @@ namespace SPM.Web.Areas.Manager.Controllers
                 int projectTypeID = Convert.ToInt32(project.PROJECT_TYPE_ID);
                 // project's list that has equal id
                 var comparingProjectList = proManagement.GetProjectByIdAndType(projectID, projectTypeID).ToList();
-                MAX_Result = comparingProjectList.Count();
-                string[] name = new string[MAX_Result];
-                string[] perOfDup = new string[MAX_Result];
-                PROJECT[] duplicatedProjectList = new PROJECT[MAX_Result];
+                comparedProjectCount = comparingProjectList.Count();
+                string[] name = new string[comparedProjectCount];
+                string[] perOfDup = new string[comparedProjectCount];
+                PROJECT[] duplicatedProjectList = new PROJECT[comparedProjectCount];
 
                 //caculate percentages of duplications and update database
-                proManagement.Check(id, name, perOfDup, project, comparingProjectList, duplicatedProjectList, MAX_Result);
+                proManagement.Check(id, name, perOfDup, project, comparingProjectList, duplicatedProjectList, comparedProjectCount);
 
                 var listDuplication = duplicatedProjectList.Select(a => new DuplicateProjectModel { pId = a.PROJECT_ID, projectName = a.PROJECT_NAME }).ToList();
 
@@ -569,27 +569,27 @@ namespace SPM.Web.Areas.Manager.Controllers
         /// <returns></returns>
         public ActionResult ListTeamMembers()
         {
-            var List = ctx.SP_GET_ALL_TEAM_MEMBERS().ToList();
-            foreach (var item in List)
+            var teams = ctx.SP_GET_ALL_TEAM_MEMBERS().ToList();
+            foreach (var item in teams)
             {
                 if (item.TEAM_MEMBER == null)
                     item.TEAM_MEMBER = "Empty";
                 else
                 item.TEAM_MEMBER = dimData(item.TEAM_MEMBER);
             }
-            var listPermission = (from listpermission in List
+            var teamMembers = (from team in teams
                                   select new TeamMembersManagerModel
                                   {
-                                      lead = listpermission.FULL_NAME,
-                                      projectID = listpermission.PROJECT_ID,
-                                      typeproject = listpermission.PROJECT_TYPE_NAME,
-                                      projectName = listpermission.PROJECT_NAME,
-                                      statusProject = listpermission.STATUS_NAME,
-                                      teamMembers = listpermission.TEAM_MEMBER
+                                      lead = team.FULL_NAME,
+                                      projectID = team.PROJECT_ID,
+                                      typeproject = team.PROJECT_TYPE_NAME,
+                                      projectName = team.PROJECT_NAME,
+                                      statusProject = team.STATUS_NAME,
+                                      teamMembers = team.TEAM_MEMBER
 
                                   }).ToList();
 
-            return PartialView(listPermission);
+            return PartialView(teamMembers);
         }
         #endregion
 
@@ -802,9 +802,9 @@ namespace SPM.Web.Areas.Manager.Controllers
             {
                 try
                 {
-                    int k = ctx.PERMISSION_OF_COMMENTs.Where(c => c.PROJECT_ID == src.projectName).Count();
+                    int permissionCount = ctx.PERMISSION_OF_COMMENTs.Where(c => c.PROJECT_ID == src.projectName).Count();
 
-                    if ((k + selecteditem.Count()) > 3)
+                    if ((permissionCount + selecteditem.Count()) > 3)
                     {
                         ViewBag.warning = "The number of faculties cannot more than three";
                         SetNotification("The number of faculties cannot more than three", NotificationEnumeration.Warning, true);
@@ -813,11 +813,11 @@ namespace SPM.Web.Areas.Manager.Controllers
                     {
                         for (int count = 0; count < selecteditem.Count(); count++)
                         {
-                            PERMISSION_OF_COMMENT set = new PERMISSION_OF_COMMENT();
-                            set.PROJECT_ID = src.projectName;
-                            set.FACULTY_ID = selecteditem.ElementAt(count);
+                            PERMISSION_OF_COMMENT permission = new PERMISSION_OF_COMMENT();
+                            permission.PROJECT_ID = src.projectName;
+                            permission.FACULTY_ID = selecteditem.ElementAt(count);
 
-                            ctx.PERMISSION_OF_COMMENTs.InsertOnSubmit(set);
+                            ctx.PERMISSION_OF_COMMENTs.InsertOnSubmit(permission);
                             ctx.SubmitChanges();
                             SetNotification("Set permission is successful", NotificationEnumeration.Success, true);
                         }
@@ -837,8 +837,8 @@ namespace SPM.Web.Areas.Manager.Controllers
         [OutputCache(Duration = 0)]
         public ActionResult SetLeadAndMember()
         {
-            var approvedP = from pro in ctx.PROJECTs where pro.STATUS_ID == 1 select new { pro.PROJECT_ID, pro.PROJECT_NAME };
-            ViewBag.listProjectPendingBag = new SelectList(approvedP, "PROJECT_ID", "PROJECT_NAME");
+            var pendingProjects = from pro in ctx.PROJECTs where pro.STATUS_ID == 1 select new { pro.PROJECT_ID, pro.PROJECT_NAME };
+            ViewBag.listProjectPendingBag = new SelectList(pendingProjects, "PROJECT_ID", "PROJECT_NAME");
             var listStudent = from u in ctx.USERs where u.USER_ID == -1 select u;
             ViewBag.listMemberBag = new MultiSelectList(listStudent, "USER_ID", "FULL_NAME");
             var query = new SetLeadAndMemberManager();
@@ -849,8 +849,8 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult SetLeadAndMember(SetLeadAndMemberManager leadMember)
         {
             var project = ctx.PROJECTs.Where(proj => proj.PROJECT_ID == leadMember.pId).SingleOrDefault();
-            var approvedP = from pro in ctx.PROJECTs where pro.STATUS_ID == 1 select new { pro.PROJECT_ID, pro.PROJECT_NAME };
-            ViewBag.listProjectPendingBag = new SelectList(approvedP, "PROJECT_ID", "PROJECT_NAME");
+            var pendingProjects = from pro in ctx.PROJECTs where pro.STATUS_ID == 1 select new { pro.PROJECT_ID, pro.PROJECT_NAME };
+            ViewBag.listProjectPendingBag = new SelectList(pendingProjects, "PROJECT_ID", "PROJECT_NAME");
             var listStudent = from u in ctx.USERs where u.USER_ID == -1 select u;
             ViewBag.listMemberBag = new MultiSelectList(listStudent, "USER_ID", "FULL_NAME", leadMember.SelectedItemId);
             var selecteditem = leadMember.SelectedItemId;
@@ -897,8 +897,8 @@ namespace SPM.Web.Areas.Manager.Controllers
         #region Change leader
         public ActionResult ChangeLeader(int id)
         {
-            var nameLeader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
-            ViewBag.leaderBag = nameLeader.FULL_NAME;
+            var leader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
+            ViewBag.leaderBag = leader.FULL_NAME;
             var team = ctx.SP_GET_MEMBER_BY_PROJECT_ID(id);
             ViewBag.getMembersByProjectIdBag = new SelectList(team, "USER_ID", "FULL_NAME");
             var query = new ChangeLeaderManager();
@@ -909,8 +909,8 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult ChangeLeader(ChangeLeaderManager cl,int id)
         {
             var project = proManagement.GetById(id);
-            var nameLeader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
-            ViewBag.leaderBag = nameLeader.FULL_NAME;
+            var leader = ctx.SP_GET_LEADER_OF_PROJECT(id).SingleOrDefault();
+            ViewBag.leaderBag = leader.FULL_NAME;
             var team = ctx.SP_GET_MEMBER_BY_PROJECT_ID(id);
             ViewBag.getMembersByProjectIdBag = new SelectList(team, "USER_ID", "FULL_NAME");
 
@@ -924,7 +924,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 proManagement.Save(project);
 
                 var resultCTR = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID(id, cl.mId);
-                var resultCMLTR = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID_CHANGE_MEMBER(nameLeader.USER_ID, id);
+                var resultCMLTR = ctx.SP_UPDATE_TEAM_ROLE_BY_PROJECT_ID_CHANGE_MEMBER(leader.USER_ID, id);
                 return RedirectToActionPermanent("ListTeamMembers");
             }
         }
@@ -941,10 +941,10 @@ namespace SPM.Web.Areas.Manager.Controllers
         public ActionResult DeleteMembers(int? id)
         {
 
-            var permision = ctx.TEAM_ROLEs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
-            if (permision == null) return View("ErrorNullID");
+            var member = ctx.TEAM_ROLEs.Where(p => p.PROJECT_ID == id).FirstOrDefault();
+            if (member == null) return View("ErrorNullID");
             var sp = new SetRoleCommentManagerModel();
-            sp.id = permision.PROJECT_ID;
+            sp.id = member.PROJECT_ID;
             return PartialView("DeleteMembers", sp);
 
         }
@@ -975,10 +975,10 @@ namespace SPM.Web.Areas.Manager.Controllers
         #region Create string when concat
         public string dimData(string s)
         {
-            string umm = s;
-            int ff = s.Length - 1;
-            umm = umm.Substring(0, ff - 1);
-            return umm;
+            string trimmed = s;
+            int lastIndex = s.Length - 1;
+            trimmed = trimmed.Substring(0, lastIndex - 1);
+            return trimmed;
         }
         #endregion
 

@@ -84,7 +84,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             return Json(new SelectList(result, "USER_ID", "FULL_NAME"), JsonRequestBehavior.AllowGet);
         }
         #endregion
-        #region PHẦN SET MENTOR SỬ DỤNG SWEET ALERT
+        #region PHẦN SET MENTOR
         public ActionResult SetMentor(SetMentorModels SetMentor)
         {
            
@@ -116,25 +116,25 @@ namespace SPM.Web.Areas.Manager.Controllers
             #region Phần code để load lại dữ liệu của trang , mỗi lần có thao tác gì đó cần xem lại viewData
             USER user = userManagement.GetByEmail(User.Identity.Name);
             int programID = (int)user.PROGRAM_ID;
-            ISingleResult<SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YETResult> result1 = ctx.SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET(programID);
+            ISingleResult<SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YETResult> pendingProjects = ctx.SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET(programID);
             //chứa những project chưa SetMentor và thuộc về khoa của manager đang set (Qua procedure)
-            ViewBag.listProject = new SelectList(result1, "PROJECT_ID", "PROJECT_NAME");
-            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> result2 = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
-            ViewBag.listMentorOne = new SelectList(result2, "USER_ID", "FULL_NAME");
-            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> result3 = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
-            ViewBag.listMentorTwo = new SelectList(result3, "USER_ID", "FULL_NAME");
-            USER use = userManagement.GetByEmail(User.Identity.Name);
-            int program = (int)use.PROGRAM_ID;
-            List<ListMentorModels> listProject = ctx.SP_GET_ALL_MENTOR_BY_MANAGER_PROGRAM(program).Select(listProject2 => new ListMentorModels
+            ViewBag.listProject = new SelectList(pendingProjects, "PROJECT_ID", "PROJECT_NAME");
+            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> mentorOneFaculties = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
+            ViewBag.listMentorOne = new SelectList(mentorOneFaculties, "USER_ID", "FULL_NAME");
+            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> mentorTwoFaculties = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
+            ViewBag.listMentorTwo = new SelectList(mentorTwoFaculties, "USER_ID", "FULL_NAME");
+            USER currentUser = userManagement.GetByEmail(User.Identity.Name);
+            int program = (int)currentUser.PROGRAM_ID;
+            List<ListMentorModels> listProject = ctx.SP_GET_ALL_MENTOR_BY_MANAGER_PROGRAM(program).Select(mentor => new ListMentorModels
             {
-                projectId = listProject2.PROJECT_ID,
-                projectName = listProject2.PROJECT_NAME,
-                leaderId=(int)listProject2.LeaderId,
-                leaderName = listProject2.LeaderName,
-                mentorOneId =listProject2.MentorOneId,
-                mentorTwoId=listProject2.MentorTwoId,
-                mentorOneName=listProject2.MentorOne,
-                mentorTwoName=listProject2.MentorTwo,
+                projectId = mentor.PROJECT_ID,
+                projectName = mentor.PROJECT_NAME,
+                leaderId=(int)mentor.LeaderId,
+                leaderName = mentor.LeaderName,
+                mentorOneId =mentor.MentorOneId,
+                mentorTwoId=mentor.MentorTwoId,
+                mentorOneName=mentor.MentorOne,
+                mentorTwoName=mentor.MentorTwo,
             }).ToList();
             //liệt kê những project đã setMentor (Qua procedure)
             viewModel.listMentor = listProject;
@@ -143,7 +143,7 @@ namespace SPM.Web.Areas.Manager.Controllers
         }
 #endregion
 
-        #region link bxnbt
+        #region Delete mentor
         [OutputCache(Duration = 0)]
         public ActionResult DeleteSetMentor(int? id)
         {
@@ -204,16 +204,16 @@ namespace SPM.Web.Areas.Manager.Controllers
         {
             USER user = userManagement.GetByEmail(User.Identity.Name);
             int program = (int)user.PROGRAM_ID;
-            List<ListMentorModels> listProject = ctx.SP_GET_ALL_MENTOR_BY_MANAGER_PROGRAM(program).Select(listProject2 => new ListMentorModels
+            List<ListMentorModels> listProject = ctx.SP_GET_ALL_MENTOR_BY_MANAGER_PROGRAM(program).Select(mentor => new ListMentorModels
             {
-                projectId = listProject2.PROJECT_ID,
-                projectName = listProject2.PROJECT_NAME,
-                leaderId=(int)listProject2.LeaderId,
-                leaderName = listProject2.LeaderName,
-                mentorOneId =listProject2.MentorOneId,
-                mentorTwoId=listProject2.MentorTwoId,
-                mentorOneName=listProject2.MentorOne,
-                mentorTwoName=listProject2.MentorTwo,
+                projectId = mentor.PROJECT_ID,
+                projectName = mentor.PROJECT_NAME,
+                leaderId=(int)mentor.LeaderId,
+                leaderName = mentor.LeaderName,
+                mentorOneId =mentor.MentorOneId,
+                mentorTwoId=mentor.MentorTwoId,
+                mentorOneName=mentor.MentorOne,
+                mentorTwoName=mentor.MentorTwo,
             }).ToList(); //Dùng Linq Fix lại các kiểu dữ liệu được hiển thị từ database
             return this.View(listProject);
         }
@@ -224,20 +224,20 @@ namespace SPM.Web.Areas.Manager.Controllers
         /// <returns>View chính ( liệt kê và set Mentor)</returns>
         public ActionResult SetMentorCustom()
         {
-            #region Phần tôi đánh cục lại
+            #region Phần để load dữ liệu của trang
 
 
             USER user = userManagement.GetByEmail(User.Identity.Name);
             int programID = (int)user.PROGRAM_ID;
-            ISingleResult<SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YETResult> result1 = ctx.SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET(programID);
+            ISingleResult<SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YETResult> pendingProjects = ctx.SP_GET_ALL_PROJECT_PENDING_HAVE_SAME_PROGRAM_AS_MANAGER_AND_DONT_SET_MENTOR_YET(programID);
             //chứa những project chưa SetMentor và thuộc về khoa của manager đang set (Qua procedure)
-            ViewBag.listProject = new SelectList(result1, "PROJECT_ID", "PROJECT_NAME");
-            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> result2 = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
-            ViewBag.listMentorOne = new SelectList(result2, "USER_ID", "FULL_NAME");
-            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> result3 = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
-            ViewBag.listMentorTwo = new SelectList(result3, "USER_ID", "FULL_NAME");
-            USER use = userManagement.GetByEmail(User.Identity.Name);
-            int program = (int)use.PROGRAM_ID;
+            ViewBag.listProject = new SelectList(pendingProjects, "PROJECT_ID", "PROJECT_NAME");
+            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> mentorOneFaculties = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
+            ViewBag.listMentorOne = new SelectList(mentorOneFaculties, "USER_ID", "FULL_NAME");
+            ISingleResult<SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGERResult> mentorTwoFaculties = ctx.SP_GET_ALL_FACULTY_HAVE_SAME_PROGRAM_AS_MANAGER(programID);
+            ViewBag.listMentorTwo = new SelectList(mentorTwoFaculties, "USER_ID", "FULL_NAME");
+            USER currentUser = userManagement.GetByEmail(User.Identity.Name);
+            int program = (int)currentUser.PROGRAM_ID;
             List<ListMentorModels> listProject = ctx.SP_GET_ALL_MENTOR_BY_MANAGER_PROGRAM(program).Select(listMentor => new ListMentorModels
             {
                 projectId = listMentor.PROJECT_ID,
