@@ -317,8 +317,8 @@ namespace SPM.Web.Areas.Admin.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteMilestone(int id)
         {
-            var idMile = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
-            int idDeadline = idMile.DEADLINE_ID.Value;
+            var milestone = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
+            int idDeadline = milestone.DEADLINE_ID.Value;
             milestoneManagement.Delete(id);
             var viewModel = new DeadlineDetailModel
             {

@@ -89,7 +89,7 @@ namespace SPM.Web.Areas.Admin.Controllers
         }
         #endregion
 
-        #region Profiledidu
+        #region Profile
         public ActionResult UpdateProfile(string uname)
         {
             USER user = userManager.GetByEmail(User.Identity.Name);
@@ -255,17 +255,17 @@ namespace SPM.Web.Areas.Admin.Controllers
                 return PartialView("Create", user);
             }
 
-            USER IUser = new USER();
-            IUser.FULL_NAME = user.fullName;
-            IUser.BIRTHDAY = user.birthday;
-            IUser.WORK_PLACE = user.workPlace;
-            IUser.EMAIL = user.email;
-            IUser.PHONE_NUMBER = user.phoneNumber;
-            IUser.PASSWORD = ComputeHash(user.password, new MD5CryptoServiceProvider());
-            IUser.DEPARTMENT_ID = int.Parse(user.departmentName);
-            IUser.PROGRAM_ID = int.Parse(user.programName);
-            IUser.ROLE_ID = int.Parse(user.roleName);
-            userManager.Add(IUser);
+            USER newUser = new USER();
+            newUser.FULL_NAME = user.fullName;
+            newUser.BIRTHDAY = user.birthday;
+            newUser.WORK_PLACE = user.workPlace;
+            newUser.EMAIL = user.email;
+            newUser.PHONE_NUMBER = user.phoneNumber;
+            newUser.PASSWORD = ComputeHash(user.password, new MD5CryptoServiceProvider());
+            newUser.DEPARTMENT_ID = int.Parse(user.departmentName);
+            newUser.PROGRAM_ID = int.Parse(user.programName);
+            newUser.ROLE_ID = int.Parse(user.roleName);
+            userManager.Add(newUser);
             return PartialView("Index2");
         }
 
@@ -467,8 +467,8 @@ namespace SPM.Web.Areas.Admin.Controllers
 
                     string path = "~/UploadedExcelDocuments/" + Path.GetFileName(excelFile.FileName);
                     excelFile.SaveAs(Server.MapPath(path));
-                    string sqlConnectionString = string.Format(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties=Excel 12.0;", Server.MapPath(path));
-                    OleDbDataAdapter objDataAdapter = new OleDbDataAdapter("SELECT * FROM [Sheet1$]", sqlConnectionString);
+                    string excelConnectionString = string.Format(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties=Excel 12.0;", Server.MapPath(path));
+                    OleDbDataAdapter objDataAdapter = new OleDbDataAdapter("SELECT * FROM [Sheet1$]", excelConnectionString);
                     DataSet dt = new DataSet();
 
                     objDataAdapter.Fill(dt, "USER");

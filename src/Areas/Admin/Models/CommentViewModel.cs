@@ -9,7 +9,7 @@ namespace SPM.Web.Areas.Admin.Models
     public class CommentViewModel
     {
         private List<ListComment> listComment;
-        private DetailsInformation detaisBoP;
+        private DetailsInformation detailsProject;
         private PostCommentModel postComment;
 
         public List<ListComment> listListComment
@@ -19,8 +19,8 @@ namespace SPM.Web.Areas.Admin.Models
         }
         public DetailsInformation detaisProject
         {
-            get { return detaisBoP; }
-            set { detaisBoP = value; }
+            get { return detailsProject; }
+            set { detailsProject = value; }
         }
         public PostCommentModel postCommentModel
         {

@@ -29,7 +29,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
             int userId = userManager.GetByEmail(User.Identity.Name).USER_ID;
 
 
-            List<MilestoneForFaculty> temp = ctx.SP_GET_DEADLINE_FOR_FACULTY_BY_FACULTY_ID(userId)
+            List<MilestoneForFaculty> milestones = ctx.SP_GET_DEADLINE_FOR_FACULTY_BY_FACULTY_ID(userId)
                 .Select(m => new MilestoneForFaculty()
                 {
                     code = m.CODE,
@@ -42,7 +42,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
                     status = m.STATUS_NAME
 
                 }).ToList();
-            return View(temp);
+            return View(milestones);
         }
 
         protected override void Dispose(bool disposing)

@@ -31,7 +31,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
         SPM.DAOs.IManager.IUserManagement userManagement;
         SPM.DAOs.IManager.IMentorManagement mentorManagement;
         SPM.DAOs.IManager.IReportManagement reportManagement;
-        int MAX_Result;
+        int comparedProjectCount;
         public ProjectController():this(new SPM.DAOs.Manager.ProjectManagement(), new SPM.DAOs.Manager.UserManagement(), new SPM.DAOs.Manager.ReportManagement(), new SPM.DAOs.Manager.MentorManagement()) {}
         public ProjectController(SPM.DAOs.IManager.IProjectManagement _proManagement, 
             SPM.DAOs.IManager.IUserManagement _userManagement,
@@ -72,8 +72,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
                                                                                          statusId = listProject.STATUS_ID,
                                                                                          email = listProject.EMAIL
                                                                                      }).OrderByDescending(m => m.pId).ToList();
-            List<SP_COUNT_COMMENTResult> ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ViewBag.listComment = ls1;
+            List<SP_COUNT_COMMENTResult> commentCounts = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ViewBag.listComment = commentCounts;
             ViewBag.listStatusBag = new SelectList(ctx.STATUS.Select(STATUS => STATUS), "STATUS_ID", "STATUS_NAME");
             viewModelSearchF.list = ls;
             Session["list"] = viewModelSearchF.list;
@@ -99,8 +99,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
                                         statusId = listProject.STATUS_ID,
                                         email = listProject.EMAIL
                                     }).OrderByDescending(m => m.pId).ToList();
-            List<SP_COUNT_COMMENTResult> ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ViewBag.listComment = ls1;
+            List<SP_COUNT_COMMENTResult> commentCounts = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ViewBag.listComment = commentCounts;
             ViewBag.listStatusBag = new SelectList(ctx.STATUS.Select(STATUS => STATUS), "STATUS_ID", "STATUS_NAME");
             Session["list"] = viewModelSearchF.list;
             return PartialView("SearchListProjectsByEmail", viewModelSearchF.list);
@@ -149,13 +149,13 @@ namespace SPM.Web.Areas.Faculty.Controllers
             int proId = project.PROJECT_ID;
             int ProjectTypeId = Convert.ToInt32(project.PROJECT_TYPE_ID);
             List<PROJECT> listPro = proManagement.GetProjectByIdAndType(proId, ProjectTypeId).ToList();
-            MAX_Result = listPro.Count;
-            string[] listPercent = new string[MAX_Result];
-            string[] projectName = new string[MAX_Result];
-            PROJECT[] shs = new PROJECT[MAX_Result];
-            proManagement.Check(id, listPercent, projectName, project, listPro, shs, MAX_Result);
+            comparedProjectCount = listPro.Count;
+            string[] projectNames = new string[comparedProjectCount];
+            string[] percents = new string[comparedProjectCount];
+            PROJECT[] duplicates = new PROJECT[comparedProjectCount];
+            proManagement.Check(id, projectNames, percents, project, listPro, duplicates, comparedProjectCount);
 
-            var ls = (from a in shs
+            var ls = (from a in duplicates
                       select new SPM.Web.Areas.Faculty.Models.DuplicateProjectModel
                       {
                           pId = a.PROJECT_ID,
@@ -163,9 +163,9 @@ namespace SPM.Web.Areas.Faculty.Controllers
                       }).ToList();
 
 
-            ViewBag.Content = listPercent.ToList();
-            ViewBag.Percent = projectName.ToList();
-            ViewBag.Duplicate = shs;
+            ViewBag.Content = projectNames.ToList();
+            ViewBag.Percent = percents.ToList();
+            ViewBag.Duplicate = duplicates;
             return View(ls);
         }
         [HttpGet]
@@ -201,8 +201,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
                           statusname = listProject.STATUS_NAME,//status
                           code = listProject.CODE
                       }).OrderByDescending(m => m.projectId).ToList();
-            List<SP_COUNT_COMMENTResult> ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ViewBag.listComment = ls1;
+            List<SP_COUNT_COMMENTResult> commentCounts = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ViewBag.listComment = commentCounts;
             viewModel.list = ls;
             Session["list"] = viewModel.list;
             return View(viewModel);
@@ -224,8 +224,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
                                   statusname = listProject.STATUS_NAME,//status
                                   code = listProject.code
                               }).OrderByDescending(m => m.projectId).ToList();
-            var ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ViewBag.listComment = ls1;
+            var commentCounts = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ViewBag.listComment = commentCounts;
             Session["list"] = viewModel.list;
             return PartialView("SearchProjectPublish", viewModel.list);
         }
@@ -343,26 +343,26 @@ namespace SPM.Web.Areas.Faculty.Controllers
         public ActionResult ReportDetail(int id)
         {
             //get user permission for project of this report
-            List<SP_CHECK_PERMISSION_FOR_REPORTResult> user = ctx.SP_CHECK_PERMISSION_FOR_REPORT(User.Identity.Name, id).ToList();
+            List<SP_CHECK_PERMISSION_FOR_REPORTResult> permissions = ctx.SP_CHECK_PERMISSION_FOR_REPORT(User.Identity.Name, id).ToList();
             //checking user has permission to view this report information
-            if (user.Count == 0)
+            if (permissions.Count == 0)
                 return View("NonPermissionForReport");
-            SP_GET_DETAIL_OF_REPORT_BY_IDResult list = ctx.SP_GET_DETAIL_OF_REPORT_BY_ID(id).First<SP_GET_DETAIL_OF_REPORT_BY_IDResult>(); //selecting report information
+            SP_GET_DETAIL_OF_REPORT_BY_IDResult reportDetail = ctx.SP_GET_DETAIL_OF_REPORT_BY_ID(id).First<SP_GET_DETAIL_OF_REPORT_BY_IDResult>(); //selecting report information
             SPM.Web.Areas.Faculty.Models.ReportModel ls = new SPM.Web.Areas.Faculty.Models.ReportModel();
             
-            ls.contents = list.CONTENTS;
-            ls.title = list.TITLE;
-            ls.time = list.TIME;
-            ls.reportID = list.REPORT_ID;
-            ls.projectName = list.PROJECT_NAME;
-            ls.projectID = list.Project_ID;
-            ls.progress = list.PROGRESS_DESCRIPTION;
-            ls.code = list.CODE;
-            ls.teamName = list.TEAM_NAME;
-            ls.projectAbstract = list.PROJECT_ABSTRACT;
-            ls.statusName = list.STATUS_NAME;
-            ls.projectType = list.PROJECT_TYPE_NAME;
-            ls.userID = list.USER_ID;
+            ls.contents = reportDetail.CONTENTS;
+            ls.title = reportDetail.TITLE;
+            ls.time = reportDetail.TIME;
+            ls.reportID = reportDetail.REPORT_ID;
+            ls.projectName = reportDetail.PROJECT_NAME;
+            ls.projectID = reportDetail.Project_ID;
+            ls.progress = reportDetail.PROGRESS_DESCRIPTION;
+            ls.code = reportDetail.CODE;
+            ls.teamName = reportDetail.TEAM_NAME;
+            ls.projectAbstract = reportDetail.PROJECT_ABSTRACT;
+            ls.statusName = reportDetail.STATUS_NAME;
+            ls.projectType = reportDetail.PROJECT_TYPE_NAME;
+            ls.userID = reportDetail.USER_ID;
             try
             {
                 SP_GET_TEAM_MEMBER_BY_LEADER_IDResult teamMembersResult = ctx.SP_GET_TEAM_MEMBER_BY_LEADER_ID(ls.userID.Value).First<SP_GET_TEAM_MEMBER_BY_LEADER_IDResult>();//select team member name of project
@@ -524,7 +524,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
 
             return PartialView("ListComment", viewModel.listListComment);
         }
-        //method for admin to comment on project
+        //method for faculty to comment on project
         public ActionResult ListProjectForComment()
         {
             var ls = (from listProject in ctx.SP_GET_PROJECT_FOR_COMMENT(User.Identity.Name)
@@ -538,8 +538,8 @@ namespace SPM.Web.Areas.Faculty.Controllers
                           statusname = listProject.STATUS_NAME,//status
                           code = listProject.CODE
                       }).ToList();
-            List<SP_COUNT_COMMENTResult> ls1 = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
-            ViewBag.listComment = ls1;
+            List<SP_COUNT_COMMENTResult> commentCounts = ctx.SP_COUNT_COMMENT().ToList<SP_COUNT_COMMENTResult>();
+            ViewBag.listComment = commentCounts;
             return View(ls);
         }
 

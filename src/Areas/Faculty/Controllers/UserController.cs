@@ -46,9 +46,9 @@ namespace SPM.Web.Areas.Faculty.Controllers
             String encryptPasswordInput = ComputeHash(cpmodel.OldPassword, new MD5CryptoServiceProvider());
 
             USER user = userManager.GetByEmail(User.Identity.Name);
-            var idUser = ctx.USERs.Where(h => (h.EMAIL == User.Identity.Name) && (h.PASSWORD == encryptPasswordInput)).Select(h => h.PASSWORD);
+            var matchingPasswords = ctx.USERs.Where(h => (h.EMAIL == User.Identity.Name) && (h.PASSWORD == encryptPasswordInput)).Select(h => h.PASSWORD);
 
-            if (idUser.Count() > 0)//Có tồn tại PASSWORD
+            if (matchingPasswords.Count() > 0)//Có tồn tại PASSWORD
             {
                 user.PASSWORD = ComputeHash(cpmodel.ConfirmPassword, new MD5CryptoServiceProvider());
                 ctx.SubmitChanges();
@@ -56,7 +56,7 @@ namespace SPM.Web.Areas.Faculty.Controllers
                 SetNotification("Change password is successful", NotificationEnumeration.Success, true);
                 return RedirectToAction("Index", "Home");
             }
-            else if(idUser.Count() == 0)//Không tồn tại PASSWORD
+            else if(matchingPasswords.Count() == 0)//Không tồn tại PASSWORD
             {
                 ViewBag.err = "Old password is wrong";
                 return View(cpmodel);

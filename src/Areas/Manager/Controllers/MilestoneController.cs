@@ -226,15 +226,15 @@ namespace SPM.Web.Areas.Manager.Controllers
                 }
             }
             ViewBag.endtime = 1;
-            var mlst = new MILESTONE();
-            mlst.DEADLINE_ID = deadId.Column1.Value;
-            mlst.MILESTONE_DESCRIPTION = dtm.milestone.milestoneDescription;
-            mlst.MILESTONE_ENDTIME = dtm.milestone.endTime;
+            var milestone = new MILESTONE();
+            milestone.DEADLINE_ID = deadId.Column1.Value;
+            milestone.MILESTONE_DESCRIPTION = dtm.milestone.milestoneDescription;
+            milestone.MILESTONE_ENDTIME = dtm.milestone.endTime;
 
-            ctx.MILESTONEs.InsertOnSubmit(mlst);
+            ctx.MILESTONEs.InsertOnSubmit(milestone);
             ctx.SubmitChanges();
 
-            var listMilestonelst = ctx.SP_GET_ALL_MILESTONE_BY_DEADLINE_ID(deadId.Column1.Value)
+            var milestones = ctx.SP_GET_ALL_MILESTONE_BY_DEADLINE_ID(deadId.Column1.Value)
                                       .Select(lm => new MilestoneModel()
                                                         {
                                                             deadlineID = deadId.Column1.Value,
@@ -242,7 +242,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                                                             milestoneDescription = lm.MILESTONE_DESCRIPTION,
                                                             milestoneID = lm.MILESTONE_ID,
                                                         }).ToList();
-            dtm.listMilestone = listMilestonelst;
+            dtm.listMilestone = milestones;
             return View("CreateMilstone", dtm);
         }
 
@@ -308,7 +308,7 @@ namespace SPM.Web.Areas.Manager.Controllers
                 programName = d.PROGRAM_NAME,
             }).ToList().First();
 
-            var listMilestonee = ctx.SP_GET_ALL_MILESTONE_BY_DEADLINE_ID(id).Select(m => new MilestoneModel()
+            var milestones = ctx.SP_GET_ALL_MILESTONE_BY_DEADLINE_ID(id).Select(m => new MilestoneModel()
             {
                 deadlineID = id,
                 endTime = m.MILESTONE_ENDTIME.Value,
@@ -317,7 +317,7 @@ namespace SPM.Web.Areas.Manager.Controllers
             }).ToList();
 
             dtmodel.deadline = deadline;
-            dtmodel.listMilestone = listMilestonee;
+            dtmodel.listMilestone = milestones;
             return View("DeadlineDetailFull", dtmodel);
 
         }
@@ -332,8 +332,8 @@ namespace SPM.Web.Areas.Manager.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteMilestone(int id)
         {
-            var lst = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
-            var deadID = lst.DEADLINE_ID.Value;
+            var milestone = ctx.MILESTONEs.Where(d => d.MILESTONE_ID == id).First();
+            var deadID = milestone.DEADLINE_ID.Value;
             milestoneManagement.Delete(id);
 
             //update list milestone

@@ -26,7 +26,7 @@ namespace SPM.Web.Areas.Student.Controllers
         public ActionResult Index()
         {
             int studentID = userManager.GetByEmail(User.Identity.Name).USER_ID;
-            var deadline = (from m in ctx.SP_GET_DEADLINE_FOR_STUDENT_BY_STUDEN_ID(studentID)
+            var milestones = (from m in ctx.SP_GET_DEADLINE_FOR_STUDENT_BY_STUDEN_ID(studentID)
                 select new MilestoneForStudent
                            {
                                deadlineID = m.DEADLINE_ID,
@@ -38,7 +38,7 @@ namespace SPM.Web.Areas.Student.Controllers
                                nextMilestoneDescription = m.nextMilestoneDesc,
                                projectID = m.PROJECT_ID
                            }).ToList();
-            return View(deadline);
+            return View(milestones);
         }
     }
 }

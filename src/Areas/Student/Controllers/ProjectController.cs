@@ -98,13 +98,13 @@ namespace SPM.Web.Areas.Student.Controllers
                 foreach (var item in pro.memberEmail)
                 {
                     var u = userManager.GetByEmail(item);
-                    TEAM_MEMBER tean_member = new TEAM_MEMBER()
+                    TEAM_MEMBER teamMember = new TEAM_MEMBER()
                     {
                         USER_ID = u.USER_ID,
                         JOINED_DATE = DateTime.Now,
                         TEAM_ID = _team.TEAM_ID
                     };
-                    ctx.TEAM_MEMBERs.InsertOnSubmit(tean_member);
+                    ctx.TEAM_MEMBERs.InsertOnSubmit(teamMember);
                     memberList.Append(u.FULL_NAME).Append(". ");
                 }
                 ctx.SubmitChanges();
@@ -193,23 +193,23 @@ namespace SPM.Web.Areas.Student.Controllers
                     listEmailMember.Add(email);
                 }
                 projectModel.memberEmail = listEmailMember.ToArray();
-                var qr1 = ctx.OBJECTIVEs.Select(p => p.OBJECTIVE_ID).ToList();
-                var qr2 = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == id).Select(p => p.OBJECTIVE_ID).ToList();
+                var objectiveIds = ctx.OBJECTIVEs.Select(p => p.OBJECTIVE_ID).ToList();
+                var projectObjectiveIds = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == id).Select(p => p.OBJECTIVE_ID).ToList();
                 List<SelectObjectiveModel> listSelectedObj = new List<SelectObjectiveModel>();
-                for (int i = 0; i < qr1.Count; i++)
+                for (int i = 0; i < objectiveIds.Count; i++)
                 {
-                    OBJECTIVE obj = ctx.OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == qr1[i]);
-                    SelectObjectiveModel objm = new SelectObjectiveModel()
+                    OBJECTIVE objective = ctx.OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == objectiveIds[i]);
+                    SelectObjectiveModel objectiveModel = new SelectObjectiveModel()
                     {
-                        objectiveId = obj.OBJECTIVE_ID,
-                        content = obj.CONTENTS,
-                        type = obj.OBJECTIVE_TYPE.GetValueOrDefault()
+                        objectiveId = objective.OBJECTIVE_ID,
+                        content = objective.CONTENTS,
+                        type = objective.OBJECTIVE_TYPE.GetValueOrDefault()
                     };
-                    if (qr2.Contains(qr1[i]))
+                    if (projectObjectiveIds.Contains(objectiveIds[i]))
                     {
-                        objm.IsSelected = 1;
+                        objectiveModel.IsSelected = 1;
                     }
-                    listSelectedObj.Add(objm);
+                    listSelectedObj.Add(objectiveModel);
                 }
                 projectModel.listobj = listSelectedObj;
                 return View(projectModel);
@@ -276,11 +276,11 @@ namespace SPM.Web.Areas.Student.Controllers
                 }
                 ctx.SubmitChanges();
 
-                var proobj = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).ToList();
+                var projectObjectiveIds = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).ToList();
                 foreach (var item in projectModel.objective)
                 {
                     
-                    if (!proobj.Contains(item))
+                    if (!projectObjectiveIds.Contains(item))
                     {
                         PROJECT_OBJECTIVE newObj = new PROJECT_OBJECTIVE()
                         {
@@ -292,8 +292,8 @@ namespace SPM.Web.Areas.Student.Controllers
                         ctx.SubmitChanges();
                     }
                 }
-                var r = ctx.OBJECTIVEs.Where(p => p.OBJECTIVE_TYPE == 0).Select(p => p.OBJECTIVE_ID).Except(ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID)).ToList();
-                foreach (var item in r)
+                var missingDefaultObjectiveIds = ctx.OBJECTIVEs.Where(p => p.OBJECTIVE_TYPE == 0).Select(p => p.OBJECTIVE_ID).Except(ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID)).ToList();
+                foreach (var item in missingDefaultObjectiveIds)
                 {
                     PROJECT_OBJECTIVE newObj = new PROJECT_OBJECTIVE()
                     {
@@ -304,16 +304,16 @@ namespace SPM.Web.Areas.Student.Controllers
                     ctx.PROJECT_OBJECTIVEs.InsertOnSubmit(newObj);
                     ctx.SubmitChanges();
                 }
-                var z = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).ToList().Except(projectModel.objective).ToList();
-                foreach (var item in z)
+                var removedObjectiveIds = ctx.PROJECT_OBJECTIVEs.Where(p => p.PROJECT_ID == projectModel.pId).Select(p => p.OBJECTIVE_ID).ToList().Except(projectModel.objective).ToList();
+                foreach (var item in removedObjectiveIds)
                 {
-                    var d = ctx.PROJECT_OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == item && p.PROJECT_ID == projectModel.pId);
-                    if (ctx.NEEDEDFILEs.Where(p => p.PROJECT_OBJECTIVE_ID == d.PROJECT_OBJECTIVE_ID).FirstOrDefault() != null)
+                    var projectObjective = ctx.PROJECT_OBJECTIVEs.FirstOrDefault(p => p.OBJECTIVE_ID == item && p.PROJECT_ID == projectModel.pId);
+                    if (ctx.NEEDEDFILEs.Where(p => p.PROJECT_OBJECTIVE_ID == projectObjective.PROJECT_OBJECTIVE_ID).FirstOrDefault() != null)
                     {
                         ModelState.AddModelError("objective", "An objective that has files cannot be removed");
                         return PartialView("Edit", projectModel);
                     }
-                    ctx.PROJECT_OBJECTIVEs.DeleteOnSubmit(d);
+                    ctx.PROJECT_OBJECTIVEs.DeleteOnSubmit(projectObjective);
                     ctx.SubmitChanges();
                 }
                 project.PROJECT_ID = projectModel.pId;
@@ -445,11 +445,11 @@ namespace SPM.Web.Areas.Student.Controllers
 
                 foreach (var item in listComment)
                 {
-                    SPM.Web.Areas.Admin.Models.ListComment list = new SPM.Web.Areas.Admin.Models.ListComment();
-                    list.commentContent = item.COMMENT_CONTENT;
-                    list.commentTime = item.COMMENT_TIME.Value;
-                    list.email = item.EMAIL;
-                    viewModel.listListComment.Add(list);
+                    SPM.Web.Areas.Admin.Models.ListComment comment = new SPM.Web.Areas.Admin.Models.ListComment();
+                    comment.commentContent = item.COMMENT_CONTENT;
+                    comment.commentTime = item.COMMENT_TIME.Value;
+                    comment.email = item.EMAIL;
+                    viewModel.listListComment.Add(comment);
                 }
 
                 viewModel.detaisProject.projectType = detailspro.projectType;
@@ -497,13 +497,13 @@ namespace SPM.Web.Areas.Student.Controllers
                     {
                         var path = Path.Combine(Server.MapPath("~/Upload_File/"), fileName);
                         var nameFile = fileName;
-                        string deleteFolder = pro.UPLOAD_FILE;
-                        if (deleteFolder != null)
+                        string oldFileName = pro.UPLOAD_FILE;
+                        if (oldFileName != null)
                         {
-                            string temp = Path.Combine(Server.MapPath("~/Upload_File/"), deleteFolder);
-                            if (System.IO.File.Exists(temp))
+                            string oldFilePath = Path.Combine(Server.MapPath("~/Upload_File/"), oldFileName);
+                            if (System.IO.File.Exists(oldFilePath))
                             {
-                                System.IO.File.Delete(temp);
+                                System.IO.File.Delete(oldFilePath);
                             }
                         }
                         file.SaveAs(path);
@@ -544,11 +544,11 @@ namespace SPM.Web.Areas.Student.Controllers
 
             foreach (var item in listComment)
             {
-                SPM.Web.Areas.Admin.Models.ListComment list = new SPM.Web.Areas.Admin.Models.ListComment();
-                list.commentContent = item.COMMENT_CONTENT;
-                list.commentTime = item.COMMENT_TIME.Value;
-                list.email = item.EMAIL;
-                viewModel.listListComment.Add(list);
+                SPM.Web.Areas.Admin.Models.ListComment comment = new SPM.Web.Areas.Admin.Models.ListComment();
+                comment.commentContent = item.COMMENT_CONTENT;
+                comment.commentTime = item.COMMENT_TIME.Value;
+                comment.email = item.EMAIL;
+                viewModel.listListComment.Add(comment);
             }
 
             viewModel.detaisProject.projectType = detailspro.projectType;
@@ -659,13 +659,13 @@ namespace SPM.Web.Areas.Student.Controllers
         /// <returns>Partial view of the found reports</returns>
         public ActionResult SearchListOfReports(SearchReportModel srm)
         {
-            var userId = userManager.GetByEmail(User.Identity.Name);
+            var user = userManager.GetByEmail(User.Identity.Name);
 
             if (srm.searchProjectName == null) srm.searchProjectName = "";
             if (srm.searchStatus == null) srm.searchStatus = "";
             if (srm.searchProgress == null) srm.searchProgress = "";
 
-            viewModelReport.list = ctx.SP_SEARCH_REPORT_OF_STU(userId.EMAIL, srm.searchProjectName, srm.searchStatus, srm.searchProgress)
+            viewModelReport.list = ctx.SP_SEARCH_REPORT_OF_STU(user.EMAIL, srm.searchProjectName, srm.searchStatus, srm.searchProgress)
                                  .Select(report => new SPM.Web.Areas.Faculty.Models.ReportModel()
                                  {
                                      projectName = report.PROJECT_NAME,
@@ -724,9 +724,9 @@ namespace SPM.Web.Areas.Student.Controllers
 
         public ActionResult ReportDetail(int id)
         {
-            var perrmission = ctx.SP_CHECK_PERMISSION_FOR_REPORT(User.Identity.Name, id).ToList();
+            var permissions = ctx.SP_CHECK_PERMISSION_FOR_REPORT(User.Identity.Name, id).ToList();
             
-            if (perrmission.Count == 0) return View("NonPermissionForReport");
+            if (permissions.Count == 0) return View("NonPermissionForReport");
             else
             {
                 var reportDetail = ctx.SP_GET_DETAIL_OF_REPORT_BY_ID(id).First();
