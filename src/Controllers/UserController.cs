@@ -81,7 +81,6 @@ namespace SPM.Web.Controllers
                // Sending E-mail
 String from = "account@mail.example";
         String to = model.Email;
-        String emailToSend = email;
         // smtp settings
         var loginInfo = new NetworkCredential(Gmail, Password);
         var msg = new MailMessage();

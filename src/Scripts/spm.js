@@ -6,10 +6,10 @@
 // selects with data-source="url" is filled again from that url's JSON list.
 (function () {
     var ajax = { 'X-Requested-With': 'XMLHttpRequest' };
-    function fill(t, items) {
-        t.innerHTML = '';
-        if (!t.multiple) t.add(new Option('', ''));
-        items.forEach(function (i) { t.add(new Option(i.Text, i.Value)); });
+    function fill(select, items) {
+        select.innerHTML = '';
+        if (!select.multiple) select.add(new Option('', ''));
+        items.forEach(function (item) { select.add(new Option(item.Text, item.Value)); });
     }
     function json(url) {
         return fetch(url, { credentials: 'same-origin', headers: ajax }).then(function (r) { return r.json(); });
@@ -30,8 +30,8 @@
             load(url + (url.indexOf('?') < 0 ? '?' : '&') + new URLSearchParams(data), { method: 'GET' }, target);
         } else {
             load(url, { method: 'POST', body: data }, target).then(function () {
-                [].forEach.call(form.querySelectorAll('select[data-source]'), function (t) {
-                    json(t.getAttribute('data-source')).then(function (items) { fill(t, items); });
+                [].forEach.call(form.querySelectorAll('select[data-source]'), function (select) {
+                    json(select.getAttribute('data-source')).then(function (items) { fill(select, items); });
                 });
             });
         }

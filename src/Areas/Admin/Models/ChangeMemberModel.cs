@@ -5,23 +5,23 @@ namespace SPM.Web.Areas.Admin.Models
 {
     public class ChangeMembers
     {
-        private string lead1UId;
-        private string lead2UId;
+        private string lead1ProjectId;
+        private string lead2ProjectId;
         private string memberChange1UId;
         private string memberChange2UId;
 
         [Required(ErrorMessage = "Required")]
         public string lead1
         {
-            get { return lead1UId; }
-            set { lead1UId = value; }
+            get { return lead1ProjectId; }
+            set { lead1ProjectId = value; }
         }
 
         [Required(ErrorMessage = "Required")]
         public string lead2
         {
-            get { return lead2UId; }
-            set { lead2UId = value; }
+            get { return lead2ProjectId; }
+            set { lead2ProjectId = value; }
         }
         [Required(ErrorMessage = "Required")]
         public string memberChange1
